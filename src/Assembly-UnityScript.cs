@@ -700,6 +700,10 @@ public class ShowIntersitial : MonoBehaviour
 	}
 	public virtual void Start()
 	{
+		if (showAd)
+		{
+			controller = (AdMobController)FindObjectOfType(typeof(AdMobController));
+		}
 	}
 	public virtual void Update()
 	{

@@ -32,7 +32,8 @@ public class LevelProgressBar : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		var index = PlayerPrefs.GetInt("missionIndex",Settings.DemoMission);
+		// EndMission has already moved MissionIndex on to the next mission.
+		var index = PlayerPrefs.GetInt("MissionIndex",Settings.DemoMission + 1) - 1;
 		var stars = PlanesManager.stars;
 		
 		// Survival awards XP by planes killed with a single star, instead of by mission index.

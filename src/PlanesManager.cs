@@ -564,7 +564,7 @@ public class PlanesManager : MonoBehaviour
 	
 	public virtual void CalculateStars()
 	{
-		var missionIndex = PlayerPrefs.GetInt("missionIndex", 0);
+		var missionIndex = PlayerPrefs.GetInt("MissionIndex", 0);
 		if (missionIndex == 3)
 		{
 			var hpPercent = MissionBomber.instance.GetHPPercent();

@@ -13,6 +13,8 @@ public class Settings : MonoBehaviour {
     #endregion
 
     #region STATIC_VARIABLES
+    public const int DemoMission = 0;
+    public const int LastMissionIndex = 20;
     [System.NonSerialized]
     public static bool showLite = true;
     [System.NonSerialized]

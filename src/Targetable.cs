@@ -34,4 +34,12 @@ public class Targetable : MonoBehaviour
 	/// Squared distance; callers compare it with squared thresholds.
 	/// </summary>
 	public virtual float GetSqrDistance( Vector3 pos ) { return Vector3.SqrMagnitude( pos - this.transform.position ); }
+
+	public virtual void Awake(){}
+	public virtual void Start(){}
+	public virtual void FixedUpdate(){}
+	public virtual void Evasive(){}
+	public virtual int GetPartsLeft(){ return 0; }
+	public virtual void HitByPlayer(Missile missile){}
+	public virtual void Hit(Missile missile){}
 }

@@ -63,3 +63,8 @@ public enum SOUND_ID{
 	MISSION_COMPLETE,
 	MISSION_FAILED
 }
+
+/// <summary>
+/// Parties of planes and targets: the player and allies are 1, enemies 2.
+/// </summary>
+public enum Team{None, Ally, Enemy}

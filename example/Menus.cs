@@ -1,0 +1,75 @@
+// The menu scenes: the mode choice (start) and the credits.
+using UnityEngine;
+using static Example.Build;
+
+namespace Example
+{
+	public static partial class Scenes
+	{
+		public const int MenuLayer = 10;
+
+		// The gaze/tap menu: UI_Interface over its screens of UI_Buttons, with the cursor and torus.
+		static GameObject Menu(Transform parent, out GameObject screen, float z = 5)
+		{
+			GameObject ui = Obj("UI", parent);
+			screen = Obj("MainScreen", ui, 0, 0, z);
+			screen.Add<UI_Screen>();
+			GameObject cursor = Obj("Cursor", ui);
+			Obj("Torus", cursor).Tag("Torus").Shape().Add<UI_CircularProgressJS>();
+			GameObject first = screen;
+			ui.Add<UI_Interface>(u => { u.activeScreen = first; u.pCursor = cursor; });
+			return ui;
+		}
+
+		static UI_Button MenuButton(GameObject screen, string name, float x, float y, string label, GameObject commandObject, string command)
+		{
+			GameObject b = Obj(name, screen, x, y, 0).Tag("Button").Layer(MenuLayer).Box(1.5f, 0.6f, 0.2f).Shape();
+			TextMesh text = Obj("Label", b).Text(label);
+			return b.Add<UI_Button>(u => { u.commandObject = commandObject; u.command = command; u.text = text; });
+		}
+
+		static void Start()
+		{
+			Spawn("GlobalAudio");
+			GameObject scripts = Obj("Scripts");
+			scripts.Add<FadeInOut>();
+			scripts.Add<Switch2D3D>();
+			GameObject head = Obj("head");
+			head.Add<OpenDiveSensor>();
+			GameObject mono = MainCamera(head.transform);
+			GameObject left = Obj("CameraL", head).Tag("MainCamera").Off();
+			left.Cam();
+			GameObject right = Obj("CameraR", head).Off();
+			right.Cam();
+			head.Add<Camera2D>(c => { c.pCamera = mono; c.pCameraL = left; c.pCameraR = right; });
+			GameObject screen;
+			Menu(null, out screen);
+			MenuButton(screen, "Button2D", -2, 0, "2D", scripts, "Set2D");
+			MenuButton(screen, "Button3D", 0, 0, "3D", scripts, "Set3D");
+			MenuButton(screen, "ButtonExit", 2, 0, "Exit", scripts, "Exit");
+			Obj("Title", screen, 0, 1.5f, 0).Text("tStart").gameObject.Add<Translate>();
+		}
+
+		// The credits: each group of lines fades in and out, then the logo, then the hangar.
+		static void Credits()
+		{
+			Spawn("GlobalAudio");
+			MainCamera();
+			string[][] lines = { new[] { "A flight-combat game", "of the Great War" }, new[] { "Thank you", "for flying with us" } };
+			TextMeshGroup[] groups = new TextMeshGroup[lines.Length];
+			for (int i = 0; i < lines.Length; i++)
+			{
+				GameObject g = Obj("TextGroup" + i, (Transform)null, 0, 0, 6);
+				TextMesh[] texts = new TextMesh[lines[i].Length];
+				for (int j = 0; j < texts.Length; j++) texts[j] = Obj("Line" + j, g, 0, -j, 0).Text(lines[i][j]);
+				groups[i] = g.Add<TextMeshGroup>(t => t.texts = texts);
+			}
+			GameObject logo = Obj("Logo", (Transform)null, 0, 1, 6).Shape();
+			TextMesh logoText = Obj("LogoText", (Transform)null, 0, -1, 6).Text("The End");
+			CreditsLogoFadeIn logoFade = Obj("LogoFade").Add<CreditsLogoFadeIn>(c => { c.logo = logo.GetComponent<Renderer>(); c.text = logoText; c.enabled = false; });
+			Obj("Credits").Add<CreditsFadeInFadeOut>(c => { c.texts = groups; c.credistLogoFadeIn = logoFade; });
+		}
+
+		static void Demo() { MainCamera(); }
+	}
+}
