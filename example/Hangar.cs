@@ -49,6 +49,9 @@ namespace Example
 
 			GameObject scripts = Obj("Scripts");
 			scripts.Add<FadeInOut>();
+			scripts.Add<ShopTest>();
+			scripts.Add<LevelConfigTest>();
+			scripts.Add<db>();
 			MissionManager missionManager = scripts.Add<MissionManager>();
 			scripts.Add<MissionSettings>();
 			scripts.Add<PlayerPositionInMenu>(p => { p.posCal = posCal; p.posMenu = posMenu; p.player = rig.transform; });
@@ -182,6 +185,20 @@ namespace Example
 			rateClose.Add<ButtonCloseRatePopup>(b => { b.darkness = rateDark; b.ratetext = rateText; b.buttonClose = rateClose; b.buttonComment = rateComment; });
 			Obj("RatePopup", settings).Add<RateAppPopup>(r => { r.darkness = rateDark; r.ratetext = rateText; r.buttonClose = rateClose; r.buttonComment = rateComment; r.ratePopup = false; });
 			arrow("ArrowBack2", 2, 0, 9, -4);
+			GameObject help1 = Obj("Help1", settings, 6, 3, 0), help2 = Obj("Help2", settings, 6, 3, 0).Off();
+			help1.Text("Tilt to steer");
+			help2.Text("Tap right to shoot");
+			Button("NextHelp", settings, 8, 2, "More").Add<ChangeScreen>(c => { c.Screen1 = help1; c.Screen2 = help2; });
+			Obj("Tip", settings, 8, -2, 0).Box(1.6f, 0.8f, 0.2f).Text("Tip: tap to close").gameObject.Add<DeactiveOnClick>();
+			Obj("Hint", map, 0, -4.5f, 0).Text("Pick a mission").gameObject.Add<DeactivateAfterTime>();
+			Obj("Poster", map, -8, -4.5f, 0).Shape().Box(1, 1, 0.1f).Add<DisableRendererOnClick>();
+			Obj("LiteBanner", map, 8, -4.5f, 0).Add<DisableIfFull>();
+			GameObject vignette = Obj("Vignette", map).Off();
+			map.Add<SetActiveOnStart>(s => s.darkness = vignette);
+			GameObject highlight = Obj("DescHighlight", map).Off();
+			map.Add<ShowIfActive>(s => { s.mainObject = descWindow; s.objectToshow = highlight; });
+			Obj("Caption", settings, 0, -4.5f, 0).Add<UnityEngine.UI.Text>().gameObject.Add<FontSizeByWidth>(f => f.fontSizeByWidth = new AnimationCurve(new Keyframe(640, 12), new Keyframe(1920, 28)));
+			Button("ModeInfo", settings, 2, 2, "Modes").Add<SetMode>();
 
 			// Station 3: the first start's mode choice.
 			GameObject startSettings = Obj("StartSettings", world2D, 300, 0, 10);

@@ -48,6 +48,12 @@ namespace Example
 			MenuButton(screen, "Button3D", 0, 0, "3D", scripts, "Set3D");
 			MenuButton(screen, "ButtonExit", 2, 0, "Exit", scripts, "Exit");
 			Obj("Title", screen, 0, 1.5f, 0).Text("tStart").gameObject.Add<Translate>();
+			TextMesh sample = Obj("TranslationSample", screen, 0, -1.5f, 0).Text();
+			GameObject tests = Obj("TranslationTest");
+			tests.Add<TestTranslation>(t => t.text = sample);
+			tests.Add<LanguageOverride>();
+			UI_Button next = MenuButton(screen, "TestTranslationButton", 0, -2.5f, "Next text", tests, "TestTrl");
+			next.paramTypeInt = true;
 		}
 
 		// The credits: each group of lines fades in and out, then the logo, then the hangar.
@@ -68,8 +74,9 @@ namespace Example
 			TextMesh logoText = Obj("LogoText", (Transform)null, 0, -1, 6).Text("The End");
 			CreditsLogoFadeIn logoFade = Obj("LogoFade").Add<CreditsLogoFadeIn>(c => { c.logo = logo.GetComponent<Renderer>(); c.text = logoText; c.enabled = false; });
 			Obj("Credits").Add<CreditsFadeInFadeOut>(c => { c.texts = groups; c.credistLogoFadeIn = logoFade; });
+			Transform scroll = Obj("Names", (Transform)null, 0, -6, 8).Text("Pilots, mechanics and testers").transform;
+			Obj("Scroller").Add<AutomatedScroll>(a => a.content = scroll);
 		}
 
-		static void Demo() { MainCamera(); }
 	}
 }

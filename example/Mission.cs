@@ -25,6 +25,15 @@ namespace Example
 			GameObject music = Obj("Music").Tag("Music");
 			AudioSource track = music.Add<AudioSource>(a => { a.loop = true; a.playOnAwake = false; });
 			music.Add<PlayMusic>(p => p.audioSources = new[] { track });
+			GameObject debug = Obj("Debug");
+			debug.Add<FastForward>();
+			debug.Add<pauza>();
+			debug.Add<FPS>();
+			debug.Add<DebugCompletMission>();
+			debug.Add<DebugStars>();
+			debug.Add<MissionCompleteTimeTest>();
+			Obj("Windmill", (Transform)null, 200, 0, 200).Shape().Add<RotateRandomlyWhenSpecialMission>(r => r.axis = Vector3.up);
+			Obj("Tower", (Transform)null, -200, 40, 200).Box(10, 80, 10).Add<SwallowHits>();
 		}
 
 		static void MissionPrefabs()
@@ -154,7 +163,9 @@ namespace Example
 			Obj("ContinueButton", menu, 0, 0.5f, 0).Box(3, 1, 1).Text("Continue").gameObject.Add<ContinueButton>(c => c.MenuToHide = menu);
 			Obj("RetryButton", menu, 0, -1, 0).Box(3, 1, 1).Text("Retry").gameObject.Add<RetryMissionButton2D>();
 			Obj("MenuButton", menu, 0, -2.5f, 0).Box(3, 1, 1).Text("Menu").gameObject.Add<BackToMenuButton2D>();
-			HudIcon("NoteMenu", hidable, 7.5f, 2).Box(1, 1, 1).Add<NoteMenu>(m => m.Menu = menu);
+			GameObject note = HudIcon("NoteMenu", hidable, 7.5f, 2).Box(1, 1, 1);
+			note.Add<NoteMenu>(m => m.Menu = menu);
+			note.Add<AnchorElement>(a => { a.direction = AnchorElement.AnchorDirection.Right; a.margin = 0.6f; a._camera = root.GetComponent<Camera>(); });
 
 			root.Add<GUI2D>(g =>
 			{
@@ -174,7 +185,9 @@ namespace Example
 
 		static GameObject EndScreen(string name)
 		{
-			return Obj(name, (Transform)null, 0, 0, 3);
+			GameObject screen = Obj(name, (Transform)null, 0, 0, 3);
+			screen.Add<TurnOffSoundWhenEnabled>();
+			return screen;
 		}
 
 		static GameObject CompleteScreen()
@@ -235,6 +248,8 @@ namespace Example
 			Transform barrel = Obj("barrel", root, 0, 0, 5).transform;
 			Cannon cannon = root.Add<Cannon>(c => { c.missile = Prefab("Missile"); c.barrel = barrel; c.airplane = airplane; c.shootDelay = 0.8f; c.shootDist = 150; c.fireAngleDot = 0.99f; });
 			root.Add<AIPilot>(p => { p.cannon = cannon; p.bomber = bomber; });
+			root.Add<AudioSource>(a => a.loop = true);
+			root.Add<EngineSound>();
 			Obj("propeller", root, 0, 0, 3).Add<Smiglo>();
 			return root;
 		}
@@ -255,6 +270,15 @@ namespace Example
 		{
 			GameObject root = Obj("BaloonCannon").Box(4, 4, 4, true);
 			root.Add<BaloonCannon>(b => b.explosion = Prefab("Explosion"));
+			GameObject[] guns = new GameObject[2];
+			for (int i = 0; i < guns.Length; i++)
+			{
+				guns[i] = Obj("Gun" + i, root, i * 2 - 1, 2, 0).Turn(-60, 0, 0);
+				Transform barrel = Obj("barrel", guns[i], 0, 0, 1).transform;
+				guns[i].Add<Cannon>(c => { c.missile = Prefab("Missile"); c.barrel = barrel; c.shootDist = 200; c.fireAngleDot = 0.9f; c.shootDelay = 1; });
+				guns[i].Add<FakeReceiver_SetParty>();
+			}
+			root.Add<cannonManager>(c => c.cannon = guns);
 			return root;
 		}
 

@@ -99,7 +99,14 @@ namespace Example
 					Squad("Bomber", 2, -20, 150, -200, 1, false, true, 0), Squad("Albatros", 3, -40, 160, 400));
 				m.protectType = ProtectType.Bombers;
 			});
-			Mission(15, root => Manager(root, MissionType.Destroy, SpecialMissionType.None, new float[] { 90, 120, 180 }, 2, Squad("Fokker", 2, -20, 150, 300), Squad("Albatros", 2, -20, 180, 500)));
+			// Two more fighters wait in ambush near the second squadron.
+			Mission(15, root =>
+			{
+				Manager(root, MissionType.Destroy, SpecialMissionType.None, new float[] { 90, 120, 180 }, 2, Squad("Fokker", 2, -20, 150, 300), Squad("Albatros", 2, -20, 180, 500));
+				GameObject ambush = Obj("Ambush", root, 0, 150, 300);
+				GameObject[] planes = { AiPlaneChild("Ambusher1", ambush, -300, 100, 300), AiPlaneChild("Ambusher2", ambush, 300, 100, 300) };
+				ambush.Add<SpawnPlanesDistanceTrigger>(t => { t.distance = 300; t.planes = planes; });
+			});
 			Mission(16, root => { Manager(root, MissionType.Eliminate, SpecialMissionType.None, new float[] { 10, 30, 60 }, 2, Squad("Fokker", 5, -80, 150, 300)).time = 120; });
 			Mission(17, root => Manager(root, MissionType.Destroy, SpecialMissionType.None, new float[] { 60, 90, 120 }, 2, Squad("Baloon", 3, -60, 120, 300), Squad("Albatros", 2, -20, 160, 400)));
 			Mission(18, root =>
@@ -145,6 +152,7 @@ namespace Example
 			balloon.Add<AddToPlaneManager>();
 			GameObject trigger = Obj("BombTrigger", root, 0, 0, 800);
 			trigger.Add<Targetable>();
+			trigger.Add<RadarIndicator>();
 			BombTriggerPathNode[] nodes = new BombTriggerPathNode[3];
 			for (int i = 0; i < nodes.Length; i++) nodes[i] = Obj("PathNode" + i, trigger, 0, 150, -300 + i * 150).Add<BombTriggerPathNode>();
 			GameObject arrows = Obj("Arrows", trigger, 0, 150, -400).Shape().Off();

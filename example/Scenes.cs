@@ -20,6 +20,7 @@ namespace Example
 			SharedPrefabs();
 			MissionPrefabs();
 			MissionSettingsPrefabs();
+			DemoPrefabs();
 		}
 
 		// The server the licence check asks: a setting that points at this machine.
