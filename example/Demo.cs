@@ -31,15 +31,9 @@ namespace Example
 			// The walker: its motor, the three ways to move it, and the tracked head.
 			GameObject player = Obj("Player", (Transform)null, 0, 1, 0).Tag("Player").Box(1, 2, 1, true);
 			player.Add<CharacterMotor>();
-			GameObject head = Obj("head", player, 0, 0.8f, 0);
-			head.Add<OpenDiveSensor>();
+			Camera mono, left, right;
+			GameObject head = Head(player, 0.8f, false, out mono, out left, out right);
 			head.Add<ScreenFlash>();
-			GameObject mono = MainCamera(head.transform);
-			GameObject left = Obj("CameraL", head).Tag("MainCamera").Off();
-			left.Cam();
-			GameObject right = Obj("CameraR", head).Off();
-			right.Cam();
-			head.Add<Camera2D>(c => { c.pCamera = mono; c.pCameraL = left; c.pCameraR = right; c.updateCamera = false; });
 			TextMesh hud = Obj("WalkHud", head, 0, -0.5f, 2).Text();
 			player.Add<MovePlayer>(m => { m.pHead = head.transform; m.hud = hud; });
 			player.Add<MovePlayer2D>(m => m.pHead = head.transform);

@@ -32,14 +32,8 @@ namespace Example
 			// The rig: the head tracker with the mono camera (2D) and the eye pair (3D).
 			GameObject rig = Obj("Player");
 			GameObject view2D = Obj("View2D", rig);
-			GameObject head = Obj("head", view2D);
-			head.Add<OpenDiveSensor>();
-			GameObject mono = MainCamera(head.transform);
-			GameObject left = Obj("CameraL", head).Tag("MainCamera").Off();
-			Camera camL = left.Cam();
-			GameObject right = Obj("CameraR", head).Off();
-			Camera camR = right.Cam();
-			head.Add<Camera2D>(c => { c.pCamera = mono; c.pCameraL = left; c.pCameraR = right; });
+			Camera menuCam, camL, camR;
+			GameObject head = Head(view2D, 0, true, out menuCam, out camL, out camR);
 			head.Add<MouseFakeGyro>();
 
 			GameObject[] stations = new GameObject[5];
@@ -157,7 +151,6 @@ namespace Example
 			gyro.Add<GyroButton>(g => { g.gyroPointer = gyroPointer; g.joyPointer = joyPointer; g.joySettings = joySettings; g.accSettings = accSettings; });
 			joy.Add<JoyStickButton>(g => { g.gyroPointer = gyroPointer; g.joyPointer = joyPointer; g.joySettings = joySettings; g.accSettings = accSettings; });
 			Toggle("JoystickInvertButton", joySettings, 0, 1, out invPointer).Add<JoystickInvertButton>(b => b.joyPointer = invPointer);
-			Camera menuCam = mono.GetComponent<Camera>();
 			GameObject joyBar = Obj("JoystickSensitivityBar", joySettings, 0, 0, 0).Layer(5).Box(1, 0.4f, 0.2f);
 			GameObject joyBarPointer = Obj("Pointer", joyBar).Shape();
 			joyBar.Add<JoystickSensitivityBar>(b => { b.guiCamera = menuCam; b.pointer = joyBarPointer; });

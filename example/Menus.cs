@@ -34,14 +34,8 @@ namespace Example
 			GameObject scripts = Obj("Scripts");
 			scripts.Add<FadeInOut>();
 			scripts.Add<Switch2D3D>();
-			GameObject head = Obj("head");
-			head.Add<OpenDiveSensor>();
-			GameObject mono = MainCamera(head.transform);
-			GameObject left = Obj("CameraL", head).Tag("MainCamera").Off();
-			left.Cam();
-			GameObject right = Obj("CameraR", head).Off();
-			right.Cam();
-			head.Add<Camera2D>(c => { c.pCamera = mono; c.pCameraL = left; c.pCameraR = right; });
+			Camera mono, left, right;
+			Head(null, 0, true, out mono, out left, out right);
 			GameObject screen;
 			Menu(null, out screen);
 			MenuButton(screen, "Button2D", -2, 0, "2D", scripts, "Set2D");

@@ -87,17 +87,10 @@ namespace Example
 			Obj("BulletIcon", root, 0.3f, 0.8f, 1).Shape().Add<BulletIcon>(b => { b.plane = cannon; b.color1 = Color.red; b.color2 = Color.green; });
 			Obj("SpeedMeter", root, -0.3f, 0.8f, 1).Add<SpeedMeter>(s => s.airplane = airplane);
 
-			GameObject head = Obj("head", root, 0, 1, 0);
-			head.Add<OpenDiveSensor>();
-			GameObject mono = MainCamera(head.transform);
-			Camera monoCam = mono.GetComponent<Camera>();
-			mono.Add<Animator>();
-			mono.Add<FlightCamera2D>(f => f.plane = root.transform);
-			GameObject left = Obj("CameraL", head).Tag("MainCamera").Off();
-			Camera camL = left.Cam();
-			GameObject right = Obj("CameraR", head).Off();
-			Camera camR = right.Cam();
-			head.Add<Camera2D>(c => { c.pCamera = mono; c.pCameraL = left; c.pCameraR = right; c.updateCamera = false; });
+			Camera monoCam, camL, camR;
+			GameObject head = Head(root, 1, false, out monoCam, out camL, out camR);
+			monoCam.gameObject.Add<Animator>();
+			monoCam.gameObject.Add<FlightCamera2D>(f => f.plane = root.transform);
 			head.Add<VrCameraRig>(v => { v.pCameraL = camL; v.pCameraR = camR; });
 
 			UserPlaneControl control = root.Add<UserPlaneControl>(u => { u.pHead = head.transform; u.pPlane = root.transform; u.pPilot = animatePilot; });

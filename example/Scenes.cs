@@ -90,6 +90,19 @@ namespace Example
 			return cam;
 		}
 
+		// The tracked head: the mono camera for 2D and the eye pair for 3D, switched by Camera2D.
+		static GameObject Head(GameObject parent, float y, bool dragLook, out Camera mono, out Camera left, out Camera right)
+		{
+			GameObject head = Obj("head", parent, 0, y, 0);
+			head.Add<OpenDiveSensor>();
+			GameObject monoGo = MainCamera(head.transform), leftGo = Obj("CameraL", head).Tag("MainCamera").Off(), rightGo = Obj("CameraR", head).Off();
+			mono = monoGo.GetComponent<Camera>();
+			left = leftGo.Cam();
+			right = rightGo.Cam();
+			head.Add<Camera2D>(c => { c.pCamera = monoGo; c.pCameraL = leftGo; c.pCameraR = rightGo; c.updateCamera = dragLook; });
+			return head;
+		}
+
 		static void Splash()
 		{
 			MainCamera();
