@@ -249,7 +249,7 @@ namespace Example
 
 		static GameObject Balloon(string name, float hp, bool message)
 		{
-			GameObject root = Obj(name).Box(8, 10, 8, true);
+			GameObject root = Obj(name).Box(4, 6, 4, true);
 			Animation anim = Obj("model", root).Add<Animation>();
 			Transform[] bones = { Obj("bone0", root, 0, -4, 0).transform, Obj("bone1", root, 0, -5, 0).transform, Obj("bone2", root, 0, -6, 0).transform };
 			if (message)

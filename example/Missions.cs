@@ -60,7 +60,7 @@ namespace Example
 			Mission(4, root =>
 			{
 				PlanesManager m = Manager(root, MissionType.Protect, SpecialMissionType.None, new float[] { 60, 90, 120 }, 0,
-					Squad("Bomber", 1, 0, 150, -200, 1, false, true, 0), Squad("Fokker", 2, -20, 160, 400));
+					Squad("Bomber", 1, 40, 130, -200, 1, false, true, 0), Squad("Fokker", 2, -20, 160, 400));
 				m.protectType = ProtectType.Bomber;
 				m.gameObject.Add<MissionBomber>();
 			});
@@ -89,14 +89,14 @@ namespace Example
 			Mission(12, root =>
 			{
 				PlanesManager m = Manager(root, MissionType.Protect, SpecialMissionType.None, new float[] { 60, 90, 120 }, 1,
-					Squad("Ally", 2, -20, 150, -100, 1, false, true, 0), Squad("Fokker", 3, -40, 150, 400));
+					Squad("Ally", 2, 40, 130, -100, 1, false, true, 0), Squad("Fokker", 3, -40, 150, 400));
 				m.protectType = ProtectType.None;
 			});
 			Mission(13, root => { Manager(root, MissionType.Eliminate, SpecialMissionType.None, new float[] { 10, 30, 60 }, 1, Squad("Albatros", 4, -60, 150, 300)).time = 120; });
 			Mission(14, root =>
 			{
 				PlanesManager m = Manager(root, MissionType.Protect, SpecialMissionType.None, new float[] { 90, 120, 150 }, 2,
-					Squad("Bomber", 2, -20, 150, -200, 1, false, true, 0), Squad("Albatros", 3, -40, 160, 400));
+					Squad("Bomber", 2, 40, 130, -200, 1, false, true, 0), Squad("Albatros", 3, -40, 160, 400));
 				m.protectType = ProtectType.Bombers;
 			});
 			// Two more fighters wait in ambush near the second squadron.

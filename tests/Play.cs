@@ -46,6 +46,23 @@ namespace Tests
 			return this;
 		}
 
+		// From start, the 3D mode, then a gaze at the hangar's play button into the saved mission.
+		public Play Fly3D()
+		{
+			Load("start").Do("wait 1", "click Button3D", "wait 2").LookAt("PlayButton3D").Do("wait 2");
+			Assert.Equal("missionTemplate", Application.loadedLevelName);
+			return this;
+		}
+
+		// Turns the head tracker toward the named object.
+		public Play LookAt(string name)
+		{
+			Transform head = ((OpenDiveSensor)UnityEngine.Object.FindObjectOfType(typeof(OpenDiveSensor))).transform;
+			Vector3 d = Host.Find(name).transform.position - head.position;
+			float yaw = Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg, pitch = -Mathf.Atan2(d.y, new Vector2(d.x, d.z).magnitude) * Mathf.Rad2Deg;
+			return Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "look {0} {1} 0", yaw, pitch));
+		}
+
 		public string Log { get { return string.Join("\n", Host.Log.Skip(logStart)); } }
 		public void Mark() { logStart = Host.Log.Count; }
 		public int Pref(string key) { return PlayerPrefs.GetInt(key, -1); }

@@ -102,9 +102,10 @@ namespace UnityEngine
 		public static void Print(string line) { Log.Add(line); if (Output != null) Output(line); }
 
 		// A new game in the same process: no objects, time 0, no input, PlayerPrefs read again from
-		// the file, the same scenes and prefabs.
+		// the file, the same scenes and prefabs, and the same random numbers each time.
 		public static void Reset()
 		{
+			Random.Seed(1);
 			Engine.Reset(); Time.Reset(); Input.Reset(); PlayerPrefs.Reset();
 			prefabs.Clear(); Log.Clear(); Errors.Clear();
 			Application.loadedLevelName = null;
