@@ -154,7 +154,7 @@ namespace Example
 			trigger.Add<Targetable>();
 			trigger.Add<RadarIndicator>();
 			BombTriggerPathNode[] nodes = new BombTriggerPathNode[3];
-			for (int i = 0; i < nodes.Length; i++) nodes[i] = Obj("PathNode" + i, trigger, 0, 150, -300 + i * 150).Add<BombTriggerPathNode>();
+			for (int i = 0; i < nodes.Length; i++) nodes[i] = Obj("PathNode" + i, trigger, 0, 150, -300 + i * 80).Add<BombTriggerPathNode>();
 			GameObject arrows = Obj("Arrows", trigger, 0, 150, -400).Shape().Off();
 			GameObject escort = AiPlaneChild("Escort", trigger, 0, 200, 300);
 			BombTrigger bomb = trigger.Add<BombTrigger>(b => { b.path = nodes; b.destroyToActivate = new[] { balloon }; b.arrows = arrows; b.fabryka = factory; b.fabryka_dead = ruin; b.planesToSpawn = new[] { escort }; });
@@ -201,7 +201,7 @@ namespace Example
 
 		static void Survival(GameObject root)
 		{
-			SquadronClass waves = Squad("Fokker", 1, -20, 150, 400);
+			SquadronClass waves = Squad("Fokker", 1, 0, 150, 400);
 			waves.infinite = true;
 			waves.delay = 3;
 			waves.numberOfPlanesPerWave = new AnimationCurve(new Keyframe(1, 1), new Keyframe(5, 5), new Keyframe(10, 8));
@@ -214,7 +214,7 @@ namespace Example
 			GameObject plane = Obj("Player", root, 0, 150, -300).Tag("Player").Box(8, 2, 6, true);
 			Airplane airplane = plane.Add<Airplane>(a => { a.playerCraft = true; a.maxSpeed = 120; a.HP = 150; a.expl = Prefab("Explosion"); });
 			UserPlaneControl control = plane.Add<UserPlaneControl>(u => u.pPlane = plane.transform);
-			AirplaneBoyance boyance = plane.Add<AirplaneBoyance>(b => b.airplane = airplane);
+			AirplaneBoyance boyance = plane.Add<AirplaneBoyance>(b => { b.airplane = airplane; b.rotationAmplitude = 0.1f; });
 			GameObject turret = Obj("Turret", plane, 0, 1, -2);
 			GameObject gun = Obj("Gun", turret);
 			Transform barrel = Obj("barrel", gun, 0, 0, 2).transform;

@@ -8,14 +8,6 @@ namespace Tests
 {
 	public class MissionTests
 	{
-		static Missile EnemyShot(float damage)
-		{
-			Missile m = ((GameObject)Object.Instantiate(Resources.Load("Missile"))).GetComponent<Missile>();
-			m.party = 2;
-			m.damage = damage;
-			return m;
-		}
-
 		[Fact]
 		public void DestroyMissionIsWonByShootingTheEnemiesDown()
 		{
@@ -39,7 +31,7 @@ namespace Tests
 			using (Play play = new Play("GameMode\tint\t0", "MissionIndex\tint\t2"))
 			{
 				play.Fly2D();
-				Host.Find("Baloon(Clone)").SendMessage("Hit", EnemyShot(500));
+				Host.Find("Baloon(Clone)").SendMessage("Hit", Play.Shot(2, 500));
 				play.Do("wait 3");
 				Assert.Contains("screen: Ally down!", play.Log);
 				Assert.Equal(DefeatReason.AllyDestroyed, PlanesManager.instance.defeatReason);

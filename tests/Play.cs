@@ -63,6 +63,15 @@ namespace Tests
 			return Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "look {0} {1} 0", yaw, pitch));
 		}
 
+		// A shot of the party, as a cannon fires it, to hand to what it hits.
+		public static Missile Shot(int party, float damage)
+		{
+			Missile m = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Missile"), new Vector3(0, -500, 0), Quaternion.identity)).GetComponent<Missile>();
+			m.party = party;
+			m.damage = damage;
+			return m;
+		}
+
 		public string Log { get { return string.Join("\n", Host.Log.Skip(logStart)); } }
 		public void Mark() { logStart = Host.Log.Count; }
 		public int Pref(string key) { return PlayerPrefs.GetInt(key, -1); }
