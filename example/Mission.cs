@@ -154,7 +154,6 @@ namespace Example
 			GameObject menu = Obj("PauseMenu", root, 0, 0, 3).Off();
 			Obj("PauseText", menu, 0, 2, 0).Text("Pause");
 			Obj("ContinueButton", menu, 0, 0.5f, 0).Box(3, 1, 1).Text("Continue").gameObject.Add<ContinueButton>(c => c.MenuToHide = menu);
-			Obj("RetryButton", menu, 0, -1, 0).Box(3, 1, 1).Text("Retry").gameObject.Add<RetryMissionButton2D>();
 			Obj("MenuButton", menu, 0, -2.5f, 0).Box(3, 1, 1).Text("Menu").gameObject.Add<BackToMenuButton2D>();
 			GameObject note = HudIcon("NoteMenu", hidable, 7.5f, 2).Box(1, 1, 1);
 			note.Add<NoteMenu>(m => m.Menu = menu);
@@ -195,7 +194,6 @@ namespace Example
 			GameObject particles = Obj("LevelUp", root, 0, 1.5f, 0).Off();
 			Obj("LevelProgress", root).Add<LevelProgressBar>(l => { l.levelLabel = level; l.levelBar = bar.transform; l.particles = particles; });
 			Obj("MissionCompleteTimeLabel", root, 0, 0.5f, 0).Text("").gameObject.Add<MissionCompleteTimeLabel>();
-			Button2D<RetryMissionButton2D>("RetryMissionButton", root, -3.5f, -2, "Retry");
 			Button2D<NextMissionButton2D>("NextMissionButton", root, 0, -2, "Next");
 			Button2D<BackToMenuButton2D>("BackToMenuButton", root, 3.5f, -2, "Menu");
 			return root;
