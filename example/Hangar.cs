@@ -58,7 +58,7 @@ namespace Example
 			GameObject world2D = Obj("Hangar2D");
 			world2D.Add<HideIn3D>();
 			GameObject[] arrowGroups = new GameObject[5];
-			for (int i = 0; i < arrowGroups.Length; i++) arrowGroups[i] = Obj("Arrows" + i, world2D);
+			for (int i = 0; i < arrowGroups.Length; i++) arrowGroups[i] = Obj("Arrows" + i, world2D, 0, 0, 10);
 			PlayerPositionsInMenu positions = view2D.Add<PlayerPositionsInMenu>();
 			System.Func<string, int, int, float, float, PlayerPositionArrow> arrow = (name, from, to, x, y) =>
 				Button(name, arrowGroups[from], from * 100 + x, y, name).Add<PlayerPositionArrow>(a => { a.playerPosition = positions; a.targetPosition = stations[to].transform; a.targetScreen = arrowGroups[to]; });
@@ -176,7 +176,7 @@ namespace Example
 			GameObject rateClose = Obj("RateClose", settings, 1, 0, -1).Box(1.6f, 0.8f, 0.2f).Off();
 			rateClose.Text("Close");
 			rateClose.Add<ButtonCloseRatePopup>(b => { b.darkness = rateDark; b.ratetext = rateText; b.buttonClose = rateClose; b.buttonComment = rateComment; });
-			Obj("RatePopup", settings).Add<RateAppPopup>(r => { r.darkness = rateDark; r.ratetext = rateText; r.buttonClose = rateClose; r.buttonComment = rateComment; r.ratePopup = false; });
+			Obj("RatePopup", settings).Add<RateAppPopup>(r => { r.darkness = rateDark; r.ratetext = rateText; r.buttonClose = rateClose; r.buttonComment = rateComment; });
 			arrow("ArrowBack2", 2, 0, 9, -4);
 			GameObject help1 = Obj("Help1", settings, 6, 3, 0), help2 = Obj("Help2", settings, 6, 3, 0).Off();
 			help1.Text("Tilt to steer");

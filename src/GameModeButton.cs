@@ -49,6 +49,7 @@ public class GameModeButton : MonoBehaviour
     }
 		  
 	// Saved as the enum's integer, which Start reads back through the same 0/1/2 mapping.
+	Settings.gameMode = v2;
 	PlayerPrefs.SetInt("GameMode",(int)v2);
 	PlayerPrefs.Save();
 	MissionManager.instance.UpdateMissions();

@@ -24,6 +24,8 @@ namespace Tests
 			Host.Reset();
 			Scenes.Register();
 			Settings.pause = false;
+			PlayerPositionsInMenu.shopPlanesPopupShowed = false;
+			ShowIntersitial.showAd = false;
 		}
 
 		public Play Load(string scene)

@@ -88,7 +88,7 @@ namespace UnityEngine
 				if (r is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)r, name);
 				return r;
 			}
-			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+			catch (TargetInvocationException e) { Host.Errors.Add(e.InnerException); Debug.LogException(e.InnerException); }
 			return null;
 		}
 
@@ -216,7 +216,7 @@ namespace UnityEngine
 				IEnumerator top = c.stack.Peek();
 				bool more;
 				try { more = top.MoveNext(); }
-				catch (Exception e) { Debug.LogException(e); c.done = true; return; }
+				catch (Exception e) { Host.Errors.Add(e); Debug.LogException(e); c.done = true; return; }
 				if (!more) { c.stack.Pop(); continue; }
 				object y = top.Current;
 				if (y is IEnumerator) { c.stack.Push((IEnumerator)y); continue; }

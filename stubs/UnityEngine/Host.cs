@@ -14,6 +14,7 @@ namespace UnityEngine
 		static Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
 		public static Action<string> Output = Console.WriteLine;
 		public static readonly List<string> Log = new List<string>();
+		// The exceptions the game's callbacks threw (Unity logs them and goes on).
 		public static readonly List<Exception> Errors = new List<Exception>();
 
 		public static void AddScene(string name, Action build) { if (!scenes.ContainsKey(name)) sceneNames.Add(name); scenes[name] = build; }

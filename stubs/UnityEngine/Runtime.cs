@@ -239,7 +239,7 @@ namespace UnityEngine
 		public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
 		public static void LogWarning(object message) { Host.Print("Warning: " + message); }
 		public static void LogError(object message) { Host.Print("Error: " + message); }
-		public static void LogException(Exception e) { Host.Errors.Add(e); Host.Print(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
+		public static void LogException(Exception e) { Host.Print(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawLine(Vector3 a, Vector3 b) { }
 	}
