@@ -23,7 +23,6 @@ namespace Example
 
 		static void Demo()
 		{
-			Obj("Modes").Add<Force2DMode>();
 			Obj("Modes").Add<ForceGameMode>(f => f.mode = GameMode.Arcade);
 			Spawn("GlobalAudio");
 			Obj("Back").Add<BackButton>(b => b.levelToLoad = 2);
@@ -38,6 +37,12 @@ namespace Example
 			player.Add<MovePlayer>(m => { m.pHead = head.transform; m.hud = hud; });
 			player.Add<MovePlayer2D>(m => m.pHead = head.transform);
 			player.Add<MovePlayerAuto>();
+			GameObject door = Obj("Door", (Transform)null, 0, 1, 12);
+			GameObject screen;
+			Menu(null, out screen, 4);
+			UI_Button go = MenuButton(screen, "GoToDoor", 0, 0.5f, "Go to the door", player, "MoveTo");
+			go.paramTypeObject = true;
+			go.paramObject = door;
 
 			// The rooms: an addon each, with monsters and collectables on its spots.
 			for (int i = 0; i < 2; i++)

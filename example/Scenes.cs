@@ -106,6 +106,7 @@ namespace Example
 		static void Splash()
 		{
 			MainCamera();
+			Obj("Modes").Add<Force2DMode>();
 			GameObject splash = Obj("Splash");
 			GUITexture logo = splash.Add<GUITexture>();
 			splash.Add<splashscreen>(s => { s.guiObject = logo; s.nextscene = "start"; });

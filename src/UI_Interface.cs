@@ -12,6 +12,7 @@ public class UI_Interface : MonoBehaviour {
 	private GameObject pButton; // currenly focused button.
 	private UI_Button buttonScript; // reference to the current button script.
 	private UI_Slider sliderScript; // reference to the current slider script.
+	private Button gazeButton; // reference to the current Button script.
 	private float fButtonFill = 0;
 	
 	private float cursorDistance = 1.8f;
@@ -65,6 +66,8 @@ public class UI_Interface : MonoBehaviour {
 			if( CursorCast.transform.gameObject == pButton ) {
 				if(buttonScript)
 					buttonScript.isHit = true;
+				if(gazeButton)
+					gazeButton.isHit = true;
 				
 				if (sliderScript) {
 					sliderScript.isHit = true;
@@ -76,6 +79,8 @@ public class UI_Interface : MonoBehaviour {
 						xOff = buttonScript.fButtonFill;
 					if( sliderScript )
 						xOff = sliderScript.fButtonFill;
+					if( gazeButton )
+						xOff = gazeButton.fButtonFill;
 					cursorTorus.SetBar( xOff );
 					cursorTorus.renderer.enabled = true;
 				}	
@@ -85,6 +90,8 @@ public class UI_Interface : MonoBehaviour {
 				if (pButton != null) {
 					if(buttonScript)
 						buttonScript.isHit = false;
+					if(gazeButton)
+						gazeButton.isHit = false;
 					
 					if (sliderScript)
 						sliderScript.isHit = false;
@@ -99,6 +106,10 @@ public class UI_Interface : MonoBehaviour {
 						buttonScript.fillSpeed = 1;
 				}
 				
+				gazeButton = (Button)pButton.GetComponent ( typeof(Button) );
+				if(gazeButton)
+					gazeButton.isHit = true;
+				
 				sliderScript = (UI_Slider)pButton.GetComponent ( typeof(UI_Slider) );
 				if(sliderScript) {
 					sliderScript.isHit = true;
@@ -112,6 +123,8 @@ public class UI_Interface : MonoBehaviour {
 			if (pButton) {
 				if(buttonScript)
 					buttonScript.isHit = false;
+				if(gazeButton)
+					gazeButton.isHit = false;
 					
 				if (sliderScript)
 					sliderScript.isHit = false;
