@@ -138,6 +138,11 @@ namespace Tests
 				play.Do("wait 45");
 				Assert.Contains(Object.FindObjectsOfType(typeof(Monster)), m => ((Monster)m).transform.position.y < -500);
 				play.NoErrors();
+
+				Settings.mode3D = false;
+				play.Load("demoscene").Do("axis Vertical 1", "wait 2");
+				Assert.Null(Object.FindObjectOfType(typeof(MovePlayer)));
+				Assert.True(Host.Find("Player").transform.position.z > 4);
 			}
 		}
 	}
