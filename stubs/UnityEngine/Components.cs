@@ -167,15 +167,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class MeshCollider : BoxCollider { }
-
-	public class Rigidbody : Component
-	{
-		public bool isKinematic;
-		public bool useGravity = true;
-		public Vector3 velocity;
-	}
-
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~4;
@@ -211,10 +202,10 @@ namespace UnityEngine
 		Color[] pixels;
 		public Texture2D(int w, int h) { width = w; height = h; pixels = new Color[w * h]; }
 		public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; }
-		public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
 		public void Apply() { }
 	}
-	public enum RenderTextureFormat { ARGB32, Depth }
+
+	public enum RenderTextureFormat { ARGB32 }
 	public class RenderTexture : Texture
 	{
 		public RenderTextureFormat format;
@@ -245,7 +236,7 @@ namespace UnityEngine
 		public void SetTextureOffset(string prop, Vector2 v) { offsets[prop] = v; }
 		public Vector2 GetTextureOffset(string prop) { Vector2 v; return offsets.TryGetValue(prop, out v) ? v : Vector2.zero; }
 		public void SetTextureScale(string prop, Vector2 v) { scales[prop] = v; }
-		public Vector2 GetTextureScale(string prop) { Vector2 v; return scales.TryGetValue(prop, out v) ? v : Vector2.one; }
+		public Vector2 GetTextureScale(string prop) { Vector2 v; return scales.TryGetValue(prop, out v) ? v : new Vector2(1, 1); }
 	}
 
 	// .material gives this renderer its own copy of the shared material on first use, as Unity does.
@@ -264,25 +255,19 @@ namespace UnityEngine
 	}
 	public class MeshRenderer : Renderer { }
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
 	public class TextMesh : Component
 	{
 		public string text = "";
 		public Color color = Color.white;
 		public int fontSize;
-		public float characterSize = 1;
-		public TextAnchor anchor;
 	}
 
 	public class GUITexture : Behaviour
 	{
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-		public Texture texture;
-		public Rect pixelInset;
 	}
 
-	public enum EventType { MouseDown, MouseUp, Repaint, Layout }
+	public enum EventType { Repaint }
 	public class Event
 	{
 		public static Event current;
@@ -291,10 +276,8 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		public static Color color = Color.white;
-		public static int depth;
 		internal static List<string> draws = new List<string>();
-		public static void DrawTexture(Rect r, Texture t) { draws.Add("DrawTexture " + r + " " + color); }
+		public static void DrawTexture(Rect r, Texture t) { draws.Add("DrawTexture " + r); }
 		public static void Label(Rect r, string text) { draws.Add("Label " + r + " " + text); }
 		public static IEnumerable<string> Draws { get { return draws; } }
 	}
@@ -310,48 +293,34 @@ namespace UnityEngine
 	{
 		public static Color fogColor, ambientLight;
 		public static float fogDensity;
-		public static bool fog;
-	}
-
-	public class Light : Behaviour
-	{
-		public Color color = Color.white;
-		public float intensity = 1;
 	}
 
 	public class AudioClip : Object
 	{
-		public float length;
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop, playOnAwake = true, mute;
+		public bool loop, playOnAwake = true;
 		public bool isPlaying { get; private set; }
-		public float time;
 		void Awake() { if (playOnAwake && clip != null) isPlaying = true; }
-		public void Play() { isPlaying = true; time = 0; }
+		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { }
 	}
 
 	public class AnimationState
 	{
 		public string name;
 		public bool enabled;
-		public float time, speed = 1, weight, length = 1;
+		public float time, speed = 1;
 	}
-
-	public class AnimationClip : Object { }
 
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public AnimationClip clip;
-		public bool playAutomatically = true;
 		public string playing { get; private set; }
 		public AnimationState this[string name]
 		{
@@ -363,39 +332,24 @@ namespace UnityEngine
 			}
 		}
 		public bool isPlaying { get { return playing != null; } }
-		public bool IsPlaying(string name) { return playing == name; }
-		public bool Play() { return Play(clip != null ? clip.name : "default"); }
+		public bool Play() { return Play("default"); }
 		public bool Play(string name) { playing = name; this[name].enabled = true; this[name].time = 0; return true; }
 		public void CrossFade(string name, float fade) { Play(name); }
 		public void Stop() { playing = null; }
 	}
 
-	public class RuntimeAnimatorController : Object { }
-
 	public class Animator : Behaviour
 	{
 		public List<string> triggers = new List<string>();
-		Dictionary<string, float> floats = new Dictionary<string, float>();
-		Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		public float speed = 1;
 		public void SetTrigger(string name) { triggers.Add(name); }
-		public void ResetTrigger(string name) { triggers.Remove(name); }
-		public void SetFloat(string name, float v) { floats[name] = v; }
-		public float GetFloat(string name) { float v; floats.TryGetValue(name, out v); return v; }
-		public void SetBool(string name, bool v) { bools[name] = v; }
-		public bool GetBool(string name) { bool v; bools.TryGetValue(name, out v); return v; }
 	}
 
 	public class ParticleSystem : Component
 	{
 		public float emissionRate = 10;
-		public bool loop = true, playOnAwake = true;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Clear() { }
-		public void Emit(int count) { }
 	}
 
-	public class MeshFilter : Component { }
 }

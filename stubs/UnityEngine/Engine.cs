@@ -247,13 +247,6 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, object which)
-		{
-			foreach (Coroutine c in coroutines)
-				if (c.owner == owner && (which == null || Equals(c.methodName, which) || c.stack.Contains(which as IEnumerator)))
-					c.done = true;
-		}
-
 		// ---- Instantiate ----
 
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)

@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static void AddScene(string name, Action build) { if (!scenes.ContainsKey(name)) sceneNames.Add(name); scenes[name] = build; }
 		public static void AddPrefab(string path, Func<Object> build) { prefabBuilders[path] = build; prefabs.Remove(path); }
 		internal static string SceneName(int index) { return sceneNames[index]; }
-		internal static int SceneIndex(string name) { return sceneNames.IndexOf(name); }
 
 		// The prefab is built once, outside the scene; Instantiate copies it into the scene.
 		internal static Object LoadPrefab(string path)
@@ -78,7 +77,7 @@ namespace UnityEngine
 		public static void SetTouch(int id, float x, float y, TouchPhase phase)
 		{
 			int i = Input.touchList.FindIndex(t => t.fingerId == id);
-			Touch touch = new Touch { fingerId = id, position = new Vector2(x, y), phase = phase, tapCount = 1 };
+			Touch touch = new Touch { fingerId = id, position = new Vector2(x, y), phase = phase };
 			if (i < 0) Input.touchList.Add(touch);
 			else { touch.deltaPosition = touch.position - Input.touchList[i].position; Input.touchList[i] = touch; }
 		}

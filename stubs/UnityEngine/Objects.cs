@@ -8,7 +8,6 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None }
 
 	public class Object
 	{
@@ -17,7 +16,6 @@ namespace UnityEngine
 		internal bool isAsset;
 		string objName = "";
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public HideFlags hideFlags;
 
 		public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
@@ -35,10 +33,8 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
 		public static void Destroy(Object obj) { Engine.Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj is Component ? ((Component)obj).gameObject : null);
@@ -79,10 +75,6 @@ namespace UnityEngine
 			components.Add(transform);
 			Engine.Register(this);
 		}
-		public GameObject(string name, params Type[] types) : this(name)
-		{
-			foreach (Type t in types) AddComponent(t);
-		}
 
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
@@ -97,7 +89,6 @@ namespace UnityEngine
 			active = value;
 			Engine.ActiveChanged(this, was);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public Component AddComponent(Type t)
 		{
@@ -129,7 +120,6 @@ namespace UnityEngine
 			foreach (Transform ch in transform.children) { c = ch.gameObject.GetComponentInChildren(t); if (c) return c; }
 			return null;
 		}
-		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
 		public Component[] GetComponentsInChildren(Type t)
 		{
 			List<Component> list = new List<Component>();
@@ -185,9 +175,7 @@ namespace UnityEngine
 		public AudioSource audio { get { return (AudioSource)GetComponent(typeof(AudioSource)); } }
 		public ParticleSystem particleSystem { get { return (ParticleSystem)GetComponent(typeof(ParticleSystem)); } }
 		public Collider collider { get { return (Collider)GetComponent(typeof(Collider)); } }
-		public Rigidbody rigidbody { get { return (Rigidbody)GetComponent(typeof(Rigidbody)); } }
 		public GUITexture guiTexture { get { return (GUITexture)GetComponent(typeof(GUITexture)); } }
-		public Light light { get { return (Light)GetComponent(typeof(Light)); } }
 	}
 
 	public class Component : Object
@@ -197,13 +185,11 @@ namespace UnityEngine
 		public Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-		public bool CompareTag(string t) { return owner.tag == t; }
 		public Component GetComponent(Type t) { return owner.GetComponent(t); }
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
 		public Component GetComponent(string t) { return owner.GetComponent(t); }
 		public Component[] GetComponents(Type t) { return owner.GetComponents(t); }
 		public Component GetComponentInChildren(Type t) { return owner.GetComponentInChildren(t); }
-		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
 		public Component[] GetComponentsInChildren(Type t) { return owner.GetComponentsInChildren(t); }
 		public void SendMessage(string m) { owner.SendMessage(m); }
 		public void SendMessage(string m, object v) { owner.SendMessage(m, v); }
@@ -217,9 +203,7 @@ namespace UnityEngine
 		public AudioSource audio { get { return owner.audio; } }
 		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
 		public Collider collider { get { return owner.collider; } }
-		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public GUITexture guiTexture { get { return owner.guiTexture; } }
-		public Light light { get { return owner.light; } }
 	}
 
 	public class Behaviour : Component
@@ -254,13 +238,10 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started, enableCalled;
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
@@ -271,10 +252,6 @@ namespace UnityEngine
 			object r = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : new object[0]);
 			return Engine.StartCoroutine(this, (IEnumerator)r, method);
 		}
-		public void StopCoroutine(string method) { Engine.StopCoroutines(this, method); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -284,14 +261,4 @@ namespace UnityEngine
 	public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1;
-		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static int frameCount { get; private set; }
 		internal static float levelLoadTime;
 		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
@@ -26,9 +24,8 @@ namespace UnityEngine
 			frameCount++;
 			deltaTime = Frame * timeScale;
 			time += deltaTime;
-			unscaledTime += Frame;
 		}
-		internal static void Reset() { time = 0; deltaTime = 0; unscaledTime = 0; frameCount = 0; levelLoadTime = 0; timeScale = 1; fixedDeltaTime = 0.02f; }
+		internal static void Reset() { time = 0; deltaTime = 0; frameCount = 0; levelLoadTime = 0; timeScale = 1; fixedDeltaTime = 0.02f; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -39,7 +36,6 @@ namespace UnityEngine
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	public enum KeyCode
@@ -83,7 +79,6 @@ namespace UnityEngine
 		}
 		public static bool GetMouseButton(int b) { return buttons[b]; }
 		public static bool GetMouseButtonDown(int b) { return buttonsDown[b]; }
-		public static bool GetMouseButtonUp(int b) { return buttonsUp[b]; }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch GetTouch(int i) { return touchList[i]; }
@@ -108,8 +103,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ScreenOrientation { Portrait, LandscapeLeft, LandscapeRight, AutoRotation }
-
 	public static class Screen
 	{
 		public static int width { get { return 1280; } }
@@ -124,8 +117,6 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static string loadedLevelName { get; internal set; }
-		public static int loadedLevel { get { return Host.SceneIndex(loadedLevelName); } }
-		public static bool isQuitting { get; internal set; }
 		public static string openedURL { get; internal set; }
 
 		public static SystemLanguage systemLanguage
@@ -155,7 +146,7 @@ namespace UnityEngine
 			Engine.pendingOp = new AsyncOperation();
 			return Engine.pendingOp;
 		}
-		public static void Quit() { isQuitting = true; Debug.Log("Application.Quit"); }
+		public static void Quit() { Debug.Log("Application.Quit"); }
 		public static void OpenURL(string url) { openedURL = url; Debug.Log("Application.OpenURL: " + url); }
 	}
 
@@ -163,7 +154,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
-		public bool allowSceneActivation = true;
 	}
 
 	// PlayerPrefs persisted on Save to a plain-text file, one key a line: KEY<TAB>int|float|string<TAB>VALUE.
@@ -194,7 +184,6 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return All.ContainsKey(key); }
 		public static void DeleteKey(string key) { All.Remove(key); }
-		public static void DeleteAll() { All.Clear(); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int def) { object v; return All.TryGetValue(key, out v) && v is int ? (int)v : def; }
 		public static float GetFloat(string key) { return GetFloat(key, 0); }
@@ -237,11 +226,9 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Host.Print("Warning: " + message); }
 		public static void LogError(object message) { Host.Print("Error: " + message); }
 		public static void LogException(Exception e) { Host.Print(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
 	}
 
 	public static class Gizmos
