@@ -17,7 +17,7 @@ namespace Tests
 			{
 				Trl.Init();
 				play.Load("start").Do("wait 0.5");
-				Assert.Equal("Start", play.Find<TextMesh>("Title").text);
+				Assert.Equal("Rozpocznij", play.Find<TextMesh>("Title").text);
 				Assert.Equal("Dobrze!", Trl.Get("tTutorial_Good"));
 				Assert.Equal("Halberstadt", Trl.Get("tPlaneName0"));
 				Assert.Equal("tNoSuchKey", Trl.Get("tNoSuchKey"));
