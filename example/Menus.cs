@@ -21,11 +21,32 @@ namespace Example
 			return ui;
 		}
 
+		// What the gaze can fall on: tagged Button, on the menu layer, with its box.
+		static GameObject GazeTarget(GameObject screen, string name, float x, float y, float width, float height)
+		{
+			return Obj(name, screen, x, y, 0).Tag("Button").Layer(MenuLayer).Box(width, height, 0.2f);
+		}
+
 		static UI_Button MenuButton(GameObject screen, string name, float x, float y, string label, GameObject commandObject, string command)
 		{
-			GameObject b = Obj(name, screen, x, y, 0).Tag("Button").Layer(MenuLayer).Box(1.5f, 0.6f, 0.2f).Shape();
+			GameObject b = GazeTarget(screen, name, x, y, 1.5f, 0.6f).Shape();
 			TextMesh text = Obj("Label", b).Text(label);
 			return b.Add<UI_Button>(u => { u.commandObject = commandObject; u.command = command; u.text = text; });
+		}
+
+		static UI_Button MenuButton(GameObject screen, string name, float x, float y, string label, GameObject commandObject, string command, float value)
+		{
+			UI_Button b = MenuButton(screen, name, x, y, label, commandObject, command);
+			b.paramTypeFloat = true;
+			b.paramFloat = value;
+			return b;
+		}
+
+		static UI_Slider MenuSlider(GameObject screen, string name, float x, float y, string command)
+		{
+			GameObject s = GazeTarget(screen, name, x, y, 3, 0.4f);
+			Obj("Pointer", s).Shape();
+			return s.Add<UI_Slider>(u => u.command = command);
 		}
 
 		static void Start()

@@ -15,7 +15,7 @@ namespace UnityEngine
 		static List<KeyValuePair<Object, float>> timedDestroys = new List<KeyValuePair<Object, float>>();
 		static List<Object> pendingDestroys = new List<Object>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-		static HashSet<string> touching = new HashSet<string>();
+		static HashSet<long> touching = new HashSet<long>();
 		internal static int deferAwake;
 		internal static List<GameObject> deferred = new List<GameObject>();
 		internal static int buildingAsset;
@@ -78,14 +78,14 @@ namespace UnityEngine
 			return found;
 		}
 
-		internal static object Call(Component c, string name, object value = null, bool hasValue = false)
+		internal static object Call(Component c, string name, object value = null)
 		{
 			MethodInfo m = FindMethod(c.GetType(), name, value);
 			if (m == null) return null;
 			try
 			{
 				object r = m.Invoke(c, m.GetParameters().Length == 1 ? new[] { value } : new object[0]);
-				if (r is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)r, name);
+				if (r is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)r);
 				return r;
 			}
 			catch (TargetInvocationException e) { Host.Errors.Add(e.InnerException); Debug.LogException(e.InnerException); }
@@ -179,7 +179,7 @@ namespace UnityEngine
 
 		// ---- messages ----
 
-		internal static bool Send(GameObject go, string method, object value, bool hasValue, SendMessageOptions options)
+		internal static bool Send(GameObject go, string method, object value, SendMessageOptions options)
 		{
 			bool found = false;
 			if (go.activeInHierarchy)
@@ -187,7 +187,7 @@ namespace UnityEngine
 					if (c is MonoBehaviour && !c.destroyed && FindMethod(c.GetType(), method, value) != null)
 					{
 						found = true;
-						Call(c, method, value, hasValue);
+						Call(c, method, value);
 					}
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
@@ -196,9 +196,9 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { owner = owner, methodName = name };
+			Coroutine c = new Coroutine { owner = owner };
 			if (routine == null) { c.done = true; return c; }
 			c.stack.Push(routine);
 			Advance(c);
@@ -428,24 +428,24 @@ namespace UnityEngine
 		{
 			List<Collider> cols = new List<Collider>();
 			foreach (Object o in ActiveObjectsOfType(typeof(Collider))) cols.Add((Collider)o);
-			HashSet<string> now = new HashSet<string>();
+			HashSet<long> now = new HashSet<long>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
 				{
 					Collider a = cols[i], b = cols[j];
 					if (a.transform.root == b.transform.root || !a.Overlaps(b)) continue;
-					string key = Math.Min(a.GetInstanceID(), b.GetInstanceID()) + ":" + Math.Max(a.GetInstanceID(), b.GetInstanceID());
+					long key = (long)Math.Min(a.GetInstanceID(), b.GetInstanceID()) << 32 | (uint)Math.Max(a.GetInstanceID(), b.GetInstanceID());
 					now.Add(key);
 					if (touching.Contains(key)) continue;
 					if (a.isTrigger || b.isTrigger)
 					{
-						Send(a.gameObject, "OnTriggerEnter", b, true, SendMessageOptions.DontRequireReceiver);
-						Send(b.gameObject, "OnTriggerEnter", a, true, SendMessageOptions.DontRequireReceiver);
+						Send(a.gameObject, "OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+						Send(b.gameObject, "OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
 					}
 					else
 					{
-						Send(a.gameObject, "OnCollisionEnter", new Collision(b), true, SendMessageOptions.DontRequireReceiver);
-						Send(b.gameObject, "OnCollisionEnter", new Collision(a), true, SendMessageOptions.DontRequireReceiver);
+						Send(a.gameObject, "OnCollisionEnter", new Collision(b), SendMessageOptions.DontRequireReceiver);
+						Send(b.gameObject, "OnCollisionEnter", new Collision(a), SendMessageOptions.DontRequireReceiver);
 					}
 				}
 			touching = now;
@@ -467,13 +467,13 @@ namespace UnityEngine
 					if (Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity, cam.cullingMask))
 					{
 						mouseTarget = hit.collider.gameObject;
-						Send(mouseTarget, "OnMouseDown", null, false, SendMessageOptions.DontRequireReceiver);
+						Send(mouseTarget, "OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
 						break;
 					}
 				}
 			}
 			else if (Input.GetMouseButton(0) && mouseTarget)
-				Send(mouseTarget, "OnMouseDrag", null, false, SendMessageOptions.DontRequireReceiver);
+				Send(mouseTarget, "OnMouseDrag", null, SendMessageOptions.DontRequireReceiver);
 			else if (!Input.GetMouseButton(0)) mouseTarget = null;
 		}
 

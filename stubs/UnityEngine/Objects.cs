@@ -17,7 +17,10 @@ namespace UnityEngine
 		string objName = "";
 		public virtual string name { get { return objName; } set { objName = value; } }
 
-		public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
+		static int lastId;
+		readonly int id = ++lastId;
+		// Unique for each object, as in Unity.
+		public int GetInstanceID() { return id; }
 
 		static bool Dead(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 		public static implicit operator bool(Object o) { return !Dead(o); }
@@ -127,16 +130,16 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public void SendMessage(string method) { Engine.Send(this, method, null, false, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value) { Engine.Send(this, method, value, true, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions options) { Engine.Send(this, method, null, false, options); }
-		public void SendMessage(string method, object value, SendMessageOptions options) { Engine.Send(this, method, value, true, options); }
+		public void SendMessage(string method) { Engine.Send(this, method, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string method, object value) { Engine.Send(this, method, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string method, SendMessageOptions options) { Engine.Send(this, method, null, options); }
+		public void SendMessage(string method, object value, SendMessageOptions options) { Engine.Send(this, method, value, options); }
 		public void BroadcastMessage(string method) { BroadcastMessage(method, null, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string method, object value) { BroadcastMessage(method, value, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string method, object value, SendMessageOptions options)
 		{
 			bool found = false;
-			Engine.Walk(transform, tr => { if (tr.gameObject.activeInHierarchy) found |= Engine.Send(tr.gameObject, method, value, value != null, SendMessageOptions.DontRequireReceiver); });
+			Engine.Walk(transform, tr => { if (tr.gameObject.activeInHierarchy) found |= Engine.Send(tr.gameObject, method, value, SendMessageOptions.DontRequireReceiver); });
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("BroadcastMessage " + method + " has no receiver!");
 		}
@@ -228,7 +231,6 @@ namespace UnityEngine
 		internal object waiting;
 		internal float resumeAt;
 		internal bool done;
-		internal string methodName;
 		internal int frame;
 	}
 
@@ -243,15 +245,8 @@ namespace UnityEngine
 	{
 		internal bool awoken, started, enableCalled;
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
-		public Coroutine StartCoroutine(string method, object value)
-		{
-			MethodInfo m = Engine.FindMethod(GetType(), method, value);
-			object r = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : new object[0]);
-			return Engine.StartCoroutine(this, (IEnumerator)r, method);
-		}
 		public static void print(object message) { Debug.Log(message); }
 	}
 
