@@ -37,7 +37,8 @@ namespace Example
 			head.Add<MouseFakeGyro>();
 
 			GameObject[] stations = new GameObject[5];
-			for (int i = 0; i < stations.Length; i++) stations[i] = Obj("Station" + i, (Transform)null, i * 100, 0, 0);
+			// The stations go with the rig, so the 3D spots it is moved to keep the 2D view on it.
+			for (int i = 0; i < stations.Length; i++) stations[i] = Obj("Station" + i, rig, i * 100, 0, 0);
 			GameObject posMenu = Obj("PosMenu", (Transform)null, 0, 0, 0);
 			GameObject posCal = Obj("PosCalibration", (Transform)null, 1000, 0, 0);
 

@@ -87,6 +87,9 @@ namespace Example
 			}
 			GameObject logo = Obj("Logo", (Transform)null, 0, 1, 6).Shape();
 			TextMesh logoText = Obj("LogoText", (Transform)null, 0, -1, 6).Text("The End");
+			// Clear until the logo fade shows them.
+			logo.GetComponent<Renderer>().material.color = Color.clear;
+			logoText.color = Color.clear;
 			CreditsLogoFadeIn logoFade = Obj("LogoFade").Add<CreditsLogoFadeIn>(c => { c.logo = logo.GetComponent<Renderer>(); c.text = logoText; c.enabled = false; });
 			Obj("Credits").Add<CreditsFadeInFadeOut>(c => { c.texts = groups; c.credistLogoFadeIn = logoFade; });
 			Transform scroll = Obj("Names", (Transform)null, 0, -6, 8).Text("Pilots, mechanics and testers").transform;

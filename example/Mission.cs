@@ -107,7 +107,8 @@ namespace Example
 			return Obj(name, parent, x, y, 3).Shape();
 		}
 
-		// The widgets both HUDs (the plane's and the co-op one) have, under Hidable, with the HUD's camera.
+		// The widgets both HUDs (the plane's and the co-op one) have, under Hidable, with the HUD's camera,
+		// and the pause menu with its button.
 		class Hud
 		{
 			public GameObject hidable;
@@ -138,10 +139,18 @@ namespace Example
 				Transform joyBase = HudIcon("JoystickBase", hidable, -5, -2).transform;
 				Transform joyPointer = HudIcon("JoystickPointer", hidable, -5, -2).transform;
 				joystick = Obj("Joystick", hidable).Add<MyJoystick>(j => { j.guiCamera = c; j.baseGO = joyBase; j.pointerGO = joyPointer; });
+
+				GameObject menu = Obj("PauseMenu", root, 0, 0, 3).Off();
+				Obj("PauseText", menu, 0, 2, 0).Text("Pause");
+				Obj("ContinueButton", menu, 0, 0.5f, 0).Box(3, 1, 1).Text("Continue").gameObject.Add<ContinueButton>(k => k.MenuToHide = menu);
+				Obj("MenuButton", menu, 0, -2.5f, 0).Box(3, 1, 1).Text("Menu").gameObject.Add<BackToMenuButton2D>();
+				GameObject note = HudIcon("NoteMenu", hidable, 7.5f, 2).Box(1, 1, 1);
+				note.Add<NoteMenu>(m => m.Menu = menu);
+				note.Add<AnchorElement>(a => { a.direction = AnchorElement.AnchorDirection.Right; a.margin = 0.6f; a._camera = c; });
 			}
 		}
 
-		// The HUD: its orthographic camera and every widget GUI2D wires, the pause menu with them.
+		// The HUD: its orthographic camera and every widget GUI2D wires.
 		static GameObject PlaneGui()
 		{
 			GameObject root = Obj("PlaneGUI", (Transform)null, GuiOrigin.x, GuiOrigin.y, GuiOrigin.z);
@@ -151,13 +160,6 @@ namespace Example
 			Obj("PlanesDestroyedLabel", hidable, 0, 4, 3).Text("0").gameObject.Add<PlanesDestroyedLabel>();
 			ScopeCamera scope = HudIcon("Scope", hidable, 7.5f, 0).Box(1, 1, 1).Add<ScopeCamera>();
 
-			GameObject menu = Obj("PauseMenu", root, 0, 0, 3).Off();
-			Obj("PauseText", menu, 0, 2, 0).Text("Pause");
-			Obj("ContinueButton", menu, 0, 0.5f, 0).Box(3, 1, 1).Text("Continue").gameObject.Add<ContinueButton>(c => c.MenuToHide = menu);
-			Obj("MenuButton", menu, 0, -2.5f, 0).Box(3, 1, 1).Text("Menu").gameObject.Add<BackToMenuButton2D>();
-			GameObject note = HudIcon("NoteMenu", hidable, 7.5f, 2).Box(1, 1, 1);
-			note.Add<NoteMenu>(m => m.Menu = menu);
-			note.Add<AnchorElement>(a => { a.direction = AnchorElement.AnchorDirection.Right; a.margin = 0.6f; a._camera = root.GetComponent<Camera>(); });
 
 			root.Add<GUI2D>(g =>
 			{
@@ -182,6 +184,15 @@ namespace Example
 			return screen;
 		}
 
+		// The level label, bar and level-up of an end screen.
+		static void LevelBar(GameObject root, float y)
+		{
+			TextMesh level = Obj("LevelLabel", root, -3, y, 0).Text("Level");
+			GameObject bar = Obj("LevelBar", root, 0, y, 0).Shape();
+			GameObject particles = Obj("LevelUp", root, 0, y, 0).Off();
+			Obj("LevelProgress", root).Add<LevelProgressBar>(l => { l.levelLabel = level; l.levelBar = bar.transform; l.particles = particles; });
+		}
+
 		static GameObject CompleteScreen()
 		{
 			GameObject root = EndScreen("MissionCompleteScreen");
@@ -189,10 +200,7 @@ namespace Example
 			Material on = Mat("StarOn"), off = Mat("StarOff");
 			GameObject[] stars = { Obj("Star0", root, -1, 2.5f, 0).Shape(), Obj("Star1", root, 0, 2.5f, 0).Shape(), Obj("Star2", root, 1, 2.5f, 0).Shape() };
 			Obj("StarBar", root).Add<StarBarAnimated>(s => { s.stars = stars; s.materialActive = on; s.materialInactive = off; s.delay = 0.3f; });
-			TextMesh level = Obj("LevelLabel", root, -3, 1.5f, 0).Text("Level");
-			GameObject bar = Obj("LevelBar", root, 0, 1.5f, 0).Shape();
-			GameObject particles = Obj("LevelUp", root, 0, 1.5f, 0).Off();
-			Obj("LevelProgress", root).Add<LevelProgressBar>(l => { l.levelLabel = level; l.levelBar = bar.transform; l.particles = particles; });
+			LevelBar(root, 1.5f);
 			Obj("MissionCompleteTimeLabel", root, 0, 0.5f, 0).Text("").gameObject.Add<MissionCompleteTimeLabel>();
 			Button2D<NextMissionButton2D>("NextMissionButton", root, 0, -2, "Next");
 			Button2D<BackToMenuButton2D>("BackToMenuButton", root, 3.5f, -2, "Menu");
@@ -221,6 +229,7 @@ namespace Example
 			Obj("SurvivalVictoryLabel", root, 0, 3.5f, 0).Text("Well fought").gameObject.Add<SurvivalVictoryLabel>();
 			Obj("SurvivalDefeatLabel", root, 0, 3.5f, 0).Text("Shot down").gameObject.Add<SurvivalDefeatLabel>();
 			Obj("PlanesKilledLabel", root, 0, 2, 0).Text("0").gameObject.Add<PlanesKilledLabel>();
+			LevelBar(root, 1.2f);
 			GameObject submit = Obj("SubmitScoreButton", root, 0, 0.5f, 0).Box(3, 1, 1);
 			submit.Text("Submit score");
 			submit.Add<SubmitScore>(s => s.leaderboardId = "survival");

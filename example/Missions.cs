@@ -81,9 +81,9 @@ namespace Example
 				helpers.state = SquadronePhase.Waiting;
 				SquadronClass messenger = Squad("BaloonWithMessage", 1, 100, 120, 300);
 				messenger.spawnHelpersWhenDie = true;
-				Manager(root, MissionType.Destroy, SpecialMissionType.None, new float[] { 90, 150, 210 }, 1,
+				PlanesManager m = Manager(root, MissionType.Destroy, SpecialMissionType.None, new float[] { 90, 150, 210 }, 1,
 					Squad("Baloon", 2, -100, 120, 300), messenger, Squad("BaloonCannon", 2, -100, 20, 300, 2, false), helpers);
-				Obj("Clouds", root.transform.Find("Scripts")).Add<CloudManager>(c => c.cloud = Prefab("CloudLayer"));
+				m.gameObject.Add<CloudManager>(c => c.cloud = Prefab("CloudLayer"));
 			});
 			Mission(11, root => Manager(root, MissionType.Destroy, SpecialMissionType.None, new float[] { 60, 90, 120 }, 1, Squad("Albatros", 3, -40, 150, 300)));
 			Mission(12, root =>
@@ -219,7 +219,7 @@ namespace Example
 			GameObject gun = Obj("Gun", turret);
 			Transform barrel = Obj("barrel", gun, 0, 0, 2).transform;
 			Cannon cannon = gun.Add<Cannon>(c => { c.missile = Prefab("Missile"); c.barrel = barrel; c.airplane = airplane; c.isControlledByPlayer = true; c.shootDelay = 0.1f; c.party = 1; });
-			GameObject headCannon = Obj("HeadCannon", turret, 0, 0.5f, 0);
+			GameObject headCannon = Obj("HeadCannon", plane, 0, 1.5f, -2);
 			GameObject camCannon = Obj("Camera C", headCannon).Tag("MainCamera");
 			Camera cannonCam = camCannon.Cam();
 			GameObject headScout = Obj("HeadScout", plane, 0, 1, 1).Off();
@@ -242,7 +242,7 @@ namespace Example
 			Hud w = new Hud(hud);
 			GameObject hidable = w.hidable;
 			rotation.joystick = w.joystick;
-			ChangeModeButton mode = HudIcon("ChangeModeButton", hidable, 7.5f, -1).Box(1, 1, 1).Add<ChangeModeButton>();
+			ChangeModeButton mode = scout ? HudIcon("ChangeModeButton", hidable, 7.5f, -1).Box(1, 1, 1).Add<ChangeModeButton>() : null;
 			Throttle throttle = scout ? HudIcon("Throttle", hidable, -8, 0).Add<Throttle>() : null;
 			hud.Add<GUI2DCoop>(g =>
 			{

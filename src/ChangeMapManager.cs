@@ -29,9 +29,16 @@ public class ChangeMapManager : MonoBehaviour {
 	public float changeMaterialDelay = 1;
 
 
-	// Use this for initialization
+	// Opens on the map that holds the saved mission.
 	public virtual void Start () {
-
+		if (PlayerPrefs.GetInt("MissionIndex", Settings.DemoMission) < MissionManager.missionsPerMap)
+			return;
+		map1 = false;
+		map2 = true;
+		missionSet1.SetActive(false);
+		missionSet2.SetActive(true);
+		map1Mesh.renderer.material = map1NEWmat;
+		map2Mesh.renderer.material = map2NEWmat;
 	}
 
 	// Update is called once per frame

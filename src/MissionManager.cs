@@ -53,7 +53,9 @@ public class MissionManager : MonoBehaviour {
 				label.timeToUnlock = GetUnlockTime(m);
 		}
 
+		// After the last mission, the last one stays the one to play.
 		int current = Mathf.Min(PlayerPrefs.GetInt("MissionIndex", Settings.DemoMission), missions.Length - 1);
+		PlayerPrefs.SetInt("MissionIndex", current);
 		if (pawn && current >= 0)
 			pawn.SetPos(missions[current].transform.position);
 	}

@@ -9,7 +9,7 @@ public class PlanesDestroyedLabel : MonoBehaviour
 	public virtual void Start()
 	{
 		// Kept only in Survival missions; everywhere else the whole object is removed.
-		if(PlanesManager.instance.specialMissionType != SpecialMissionType.Survival) Destroy(this.gameObject);else
+		if(PlanesManager.instance.specialMissionType != SpecialMissionType.Survival) Destroy(this.gameObject);
 		text = (TextMesh)GetComponent(typeof(TextMesh));
 	}
 	

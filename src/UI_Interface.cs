@@ -87,15 +87,8 @@ public class UI_Interface : MonoBehaviour {
 			}
 			else {
 				//RollOut
-				if (pButton != null) {
-					if(buttonScript)
-						buttonScript.isHit = false;
-					if(gazeButton)
-						gazeButton.isHit = false;
-					
-					if (sliderScript)
-						sliderScript.isHit = false;
-				}
+				if (pButton != null)
+					RollOut();
 				
 				//RollOver
 				pButton = CursorCast.transform.gameObject;
@@ -120,21 +113,24 @@ public class UI_Interface : MonoBehaviour {
 		else {
 			// Nothing under the cursor: stop the fill on the last object and hide the torus, but
 			// keep pButton so the same object resumes on its next hit.
-			if (pButton) {
-				if(buttonScript)
-					buttonScript.isHit = false;
-				if(gazeButton)
-					gazeButton.isHit = false;
-					
-				if (sliderScript)
-					sliderScript.isHit = false;
-			}
+			if (pButton)
+				RollOut();
 			
 			if ( cursorTorus )
 				cursorTorus.renderer.enabled = false;
 		}
 		
 	} // function HitButton()
+
+	// Stops the fill on the last focused object.
+	void RollOut () {
+		if(buttonScript)
+			buttonScript.isHit = false;
+		if(gazeButton)
+			gazeButton.isHit = false;
+		if (sliderScript)
+			sliderScript.isHit = false;
+	}
 
 	// Move cursor object in the view direction
 	public void UpdateCursor () {
@@ -160,6 +156,9 @@ public class UI_Interface : MonoBehaviour {
 		
 	    if( cursorActive ) 
 	    	HitButton();
+	    else if (pButton)
+	    	// Looking away from the whole menu loses the progress, as looking at empty space does.
+	    	RollOut();
 	} // function Update3D()
 	
 	

@@ -189,6 +189,8 @@ namespace Tests
 		{
 			using (Play play = HangarTests.Hangar("GameMode\tint\t0", "star_star_a_9\tint\t1", "star_star_a_10\tint\t1", "star_star_a_11\tint\t1", "MissionIndex\tint\t12"))
 			{
+				Assert.True(Host.Find("MissionSet2").activeSelf);
+				Assert.False(Host.Find("MissionSet1").activeSelf);
 				MissionManager.instance.SetMissionLast(true);
 				Assert.Equal(9, play.Pref("MissionIndex"));
 				MissionManager.instance.SetMissionLast(false);

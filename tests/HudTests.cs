@@ -160,6 +160,9 @@ namespace Tests
 				Assert.False(Host.Find("NextMissionButton").activeSelf);
 				play.Do("click BackToMenuButton", "wait 4.5");
 				Assert.Equal("credits_hangar", Application.loadedLevelName);
+				play.Do("wait 15", "click PlayButton", "wait 4");
+				Assert.Equal(ProtectType.Zeppelin, PlanesManager.instance.protectType);
+				Assert.Equal(19, play.Pref("MissionIndex"));
 			}
 		}
 
@@ -169,6 +172,8 @@ namespace Tests
 			using (Play play = new Play("GameMode\tint\t0"))
 			{
 				play.Load("credits_hangar").Do("wait 2");
+				Assert.Equal(0, play.Find<TextMesh>("LogoText").color.a);
+				Assert.Equal(0, play.Find<Renderer>("Logo").material.color.a);
 				Assert.Equal(1, play.Find<TextMesh>("Line0").color.a, 2);
 				Assert.Equal(0, Host.Find("TextGroup1").GetComponent<TextMeshGroup>().texts[0].color.a);
 				play.Do("wait 8.5");

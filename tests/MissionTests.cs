@@ -170,7 +170,7 @@ namespace Tests
 		[Fact]
 		public void InThreeDTheMissionEndsInTheHangar()
 		{
-			using (Play play = new Play("GameMode\tint\t0", "MissionIndex\tint\t1", "Callibrated3D\tint\t1"))
+			using (Play play = new Play("GameMode\tint\t1", "MissionIndex\tint\t1", "Callibrated3D\tint\t1"))
 			{
 				play.Fly3D().Do("mouse 0 down", "wait 8", "mouse 0 up", "wait 6");
 				Assert.Contains("Stars: 3", play.Log);
@@ -178,6 +178,8 @@ namespace Tests
 				play.Do("wait 4");
 				Assert.Equal("hangar", Application.loadedLevelName);
 				Assert.Equal(2, play.Pref("MissionIndex"));
+				Assert.Equal(3, play.Pref("star_star_s_1"));
+				Settings.gameMode = GameMode.Arcade;
 			}
 		}
 

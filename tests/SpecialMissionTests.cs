@@ -96,6 +96,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void CoopGunnerLooksAlongTheGunAndPauses()
+		{
+			using (Play play = new Play("GameMode\tint\t0", "MissionIndex\tint\t7"))
+			{
+				play.Fly2D().Do("axis Horizontal 1", "wait 2");
+				Assert.Equal(Host.Find("Gun").transform.eulerAngles.y, Host.Find("HeadCannon").transform.eulerAngles.y, 0);
+				play.Do("tap NoteMenu", "wait 1");
+				Assert.True(Host.Find("PauseMenu").activeSelf);
+				Assert.Equal(0, Time.timeScale);
+				play.Do("tap ContinueButton", "wait 1");
+				Assert.False(Host.Find("PauseMenu").activeSelf);
+				Assert.Equal(1, Time.timeScale);
+			}
+		}
+
+		[Fact]
 		public void CoopPlayerIsHitOnlyFromBehind()
 		{
 			using (Play play = new Play("GameMode\tint\t0", "MissionIndex\tint\t7"))
@@ -127,6 +143,7 @@ namespace Tests
 				Assert.Null(Host.Find("SurvivalDefeatLabel"));
 				Assert.Equal("1", play.Find<TextMesh>("PlanesKilledLabel").text);
 				Assert.Equal(1, play.Pref("SurvivalScore"));
+				Assert.True(play.Pref("Experience") > 0);
 				Assert.Equal(1, play.Find<SubmitScore>("SubmitScoreButton").score);
 				Assert.Contains("AdMob: interstitial shown", play.Log);
 			}
@@ -172,9 +189,10 @@ namespace Tests
 		[Fact]
 		public void BalloonsSwayFallCountAndCallHelp()
 		{
-			using (Play play = new Play("GameMode\tint\t0", "MissionIndex\tint\t9"))
+			using (Play play = new Play("GameMode\tint\t0", "MissionIndex\tint\t9", "SettingsClouds\tint\t1"))
 			{
 				play.Fly2D();
+				Assert.True(Host.Find("CloudLayer(Clone)").activeSelf);
 				GameObject messenger = Host.Find("BaloonWithMessage(Clone)");
 				Vector3 before = messenger.transform.position;
 				play.Do("wait 1");

@@ -43,7 +43,9 @@ namespace Tests
 		{
 			using (Play play = new Play("GameMode\tint\t0", "Callibrated3D\tint\t1"))
 			{
-				play.Load("start").Do("wait 1", "click Button3D", "wait 2").LookAt("SettingsButton").Do("wait 0.5");
+				play.Load("start").Do("wait 1", "click Button3D", "wait 2").LookAt("PlayButton3D").Do("wait 0.4", "look 0 -40 0", "wait 2");
+				Assert.Equal("hangar", Application.loadedLevelName);
+				play.LookAt("SettingsButton").Do("wait 0.5");
 				Assert.True(Host.Find("Cursor").activeSelf);
 				Assert.True(play.Find<Renderer>("Torus").enabled);
 				play.Do("wait 0.7", "look 0 0 0", "wait 1");
@@ -122,9 +124,11 @@ namespace Tests
 				play.Load("demoscene").Do("wait 1");
 				Assert.Contains("monster added", play.Log);
 				Transform walker = Host.Find("Player").transform;
-				play.Do("axis Vertical 1", "wait 3", "axis Vertical 0");
+				play.Do("look 0 25 0", "axis Vertical 1", "wait 3", "axis Vertical 0", "look 0 0 0");
 				Assert.True(walker.position.z > 5);
+				Assert.Equal(1, walker.position.y, 3);
 				Assert.False(play.Find<MusicManager>("MusicManager").play);
+				Assert.False(play.Find<Plyta>("MusicManager").play);
 				float z = walker.position.z;
 				play.Do("tilt 0 -0.6 0", "wait 0.5", "tilt 0 0 -1", "wait 1");
 				Assert.True(walker.position.z > z + 0.5f);

@@ -1,5 +1,5 @@
 // Stand-in for Unity's standard assets: CharacterMotor, which walks its object along
-// inputMoveDirection each frame.
+// inputMoveDirection along the ground each frame.
 namespace UnityEngine
 {
 	public class CharacterMotor : MonoBehaviour
@@ -9,7 +9,10 @@ namespace UnityEngine
 
 		void Update()
 		{
-			transform.position += inputMoveDirection * maxForwardSpeed * Time.deltaTime;
+			// Walks on the ground: the height stays whichever way the input points.
+			Vector3 move = inputMoveDirection;
+			move.y = 0;
+			transform.position += move * maxForwardSpeed * Time.deltaTime;
 		}
 	}
 }

@@ -94,14 +94,6 @@ namespace UnityEngine
 
 		static bool Live(MonoBehaviour b) { return !b.destroyed && b.gameObject.activeInHierarchy; }
 
-		// Destroyed this frame: still there until the frame ends, but no more callbacks.
-		static bool Dying(Component c)
-		{
-			if (c.dying) return true;
-			for (Transform t = c.transform; t != null; t = t.parent) if (t.gameObject.dying) return true;
-			return false;
-		}
-
 		static void Wake(Component c)
 		{
 			MonoBehaviour b = c as MonoBehaviour;
@@ -170,7 +162,7 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour b in Behaviours())
 			{
-				if (!Live(b) || !b.enabled || Dying(b)) continue;
+				if (!Live(b) || !b.enabled) continue;
 				if (name == "Start") { if (b.started || !b.awoken) continue; b.started = true; }
 				else if (!b.started) continue;
 				Call(b, name);
@@ -380,7 +372,7 @@ namespace UnityEngine
 		{
 			if (o == null) return;
 			if (t > 0) timedDestroys.Add(new KeyValuePair<Object, float>(o, Time.time + t));
-			else { o.dying = true; pendingDestroys.Add(o); }
+			else pendingDestroys.Add(o);
 		}
 
 		internal static void DestroyNow(Object o)
@@ -492,6 +484,8 @@ namespace UnityEngine
 			Phase("Update");
 			StepCoroutines();
 			Phase("LateUpdate");
+			// What was destroyed in the update loop goes before rendering.
+			ProcessDestroys();
 			GUI.draws.Clear();
 			Graphics.draws.Clear();
 			Event.current = new Event { type = EventType.Repaint };

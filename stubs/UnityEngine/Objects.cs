@@ -12,7 +12,6 @@ namespace UnityEngine
 	public class Object
 	{
 		internal bool destroyed;
-		internal bool dying;
 		internal bool isAsset;
 		string objName = "";
 		public virtual string name { get { return objName; } set { objName = value; } }
