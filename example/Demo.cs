@@ -48,7 +48,7 @@ namespace Example
 			for (int i = 0; i < 2; i++)
 				Obj("Room" + i, (Transform)null, 0, 0, 20 + 30 * i).Add<Room>(r => { r.Addons = new[] { Prefab("Demo/Addon") }; r.Monsters = new[] { Prefab("Demo/Monster") }; r.Collectables = new[] { Prefab("Demo/Collectable") }; });
 
-			// The music corner: the record player; the switch and the trigger by the door turn it on and off.
+			// The music corner: the record player, which the trigger by the door turns on and off.
 			GameObject music = Obj("MusicManager", (Transform)null, 5, 0, 10);
 			music.Add<AudioSource>(a => a.playOnAwake = false);
 			music.Add<MusicManager>(m => m.clip = new[] { new AudioClip { name = "track1" }, new AudioClip { name = "track2" } });
