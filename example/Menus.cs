@@ -17,7 +17,8 @@ namespace Example
 			GameObject cursor = Obj("Cursor", ui);
 			Obj("Torus", cursor).Tag("Torus").Shape().Add<UI_CircularProgressJS>();
 			GameObject first = screen;
-			ui.Add<UI_Interface>(u => { u.activeScreen = first; u.pCursor = cursor; });
+			// A one-second gaze, as the calibration screen tells the player.
+			ui.Add<UI_Interface>(u => { u.activeScreen = first; u.pCursor = cursor; u.cursorActivateTime = 1; });
 			return ui;
 		}
 

@@ -87,6 +87,8 @@ public class Airplane : MonoBehaviour {
 	
 	public virtual void  Respawn () {
 		HP = maxHP;
+		// A new life: the next crash explodes again.
+		crashed = groundCrashed = false;
 		// The scene needs an object named "PlayerStart", or Find returns null and the next line
 		// throws.
 		GameObject spawn = GameObject.Find("PlayerStart");
@@ -195,7 +197,7 @@ public class Airplane : MonoBehaviour {
 		{
 			yield return new WaitForSeconds(1); // we only need this update every second so we save some resources
 			
-			if(HP < 1)yield break; //  this kills this routine
+			if(HP < 1)continue; // no progress while down; it goes on after a respawn
 			
 			// Each second the player has HP of at least 1 adds one unit of progress.
 			if(AchievementManager.Instance().ApplyProgress("ach_id11_2hours", 1))

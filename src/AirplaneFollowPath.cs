@@ -20,7 +20,7 @@ public class AirplaneFollowPath : MonoBehaviour {
 
     public virtual void Start() {
         if (followPath == null) followPath = FindObjectOfType(typeof(FollowPath)) as FollowPath;
-        if (followPath == null || followPath.path.Length == 0) Destroy(this);
+        if (followPath == null || followPath.path.Length == 0) { Destroy(this); return; }
         // Wraps a preset start node into range, so currentNode 7 on a 5-node path starts at node
         // 2.
         currentNode %= followPath.path.Length;
@@ -28,6 +28,7 @@ public class AirplaneFollowPath : MonoBehaviour {
     }
 
     public virtual void Update() {
+        if (!destination) return;
         CalculateTurn();
         SetJoystick();
     }

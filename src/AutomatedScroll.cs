@@ -9,16 +9,15 @@ public class AutomatedScroll : MonoBehaviour {
 	Vector3 normalPosition = Vector3.zero;
 	
 	public virtual void  Awake () {
-		normalPosition = transform.position;
+		normalPosition = content.position;
 	}
 	
 	/// <summary>
-	/// Re-enabling restarts auto-scroll and resets this object's position, while Update moves
-	/// content.
+	/// Re-enabling restarts auto-scroll and puts the content back where it began.
 	/// </summary>
 	public virtual void OnEnable () {
 		automated = true;
-		transform.position = normalPosition;
+		content.position = normalPosition;
 	}
 	
 	public virtual void Update () {

@@ -13,10 +13,10 @@ public class BackButton : MonoBehaviour {
 	
 	public virtual void  Update () {
 		
-		if(Input.GetKey(KeyCode.Escape)){
+		if(Input.GetKeyDown(KeyCode.Escape)){
 			
-			// Timescale is restored so a paused game does not carry into the next level. GetKey
-			// fires every frame while the key is held.
+			// Timescale is restored so a paused game does not carry into the next level. Only the
+			// press counts, not the frames the key is held.
 			Time.timeScale = 1;
 			
 			if(levelToLoad > -1)

@@ -99,14 +99,15 @@ public class Baloon : Targetable
 			}
 
 
-			anim[animName+"_die"].time = 0;
-			anim.CrossFade(animName+"_die", 1.0f);
+			if(anim){
+				anim[animName+"_die"].time = 0;
+				anim.CrossFade(animName+"_die", 1.0f);
+			}
 			
 			rSpeed = UnityEngine.Random.Range(-20, 20);	
 			dSpeed = UnityEngine.Random.Range(10, 20);
 			
-			// Called before the null check on planesManager.
-			if(spawnHelpersWhenDie)
+			if(spawnHelpersWhenDie && planesManager)
 				planesManager.CallWaitingSquad();
 			
 			if(planesManager)

@@ -46,6 +46,8 @@ public class Camera2D : MonoBehaviour {
 			// the view.
 			fRotateA = transform.localEulerAngles.y;
 			fRotateB = transform.localEulerAngles.x;
+			// An upward pitch reads near 360; it is taken as the negative angle the clamp expects.
+			if (fRotateB > 180) fRotateB -= 360;
 		}
 	}
 	

@@ -40,9 +40,8 @@ public class FadeInOut : MonoBehaviour {
 	/// </summary>
 	public virtual void OnGUI () {
 		if( isActive ){
-			// Once duration has passed, nothing is drawn, so a finished fade leaves the screen
-			// clear.
-			if( Time.time - StartTime > duration ){
+			// A finished fade-in draws nothing more; a finished fade-out stays black.
+			if( fadeIn && Time.time - StartTime > duration ){
 				isActive = false;
 			}else{
 				

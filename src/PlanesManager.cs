@@ -482,16 +482,18 @@ public class PlanesManager : MonoBehaviour
 			return;
 		
 		UpdateTime();
+		if (missionEnded)
+			return;
 		
 		//check Player defeat
 		if (missionType == MissionType.Protect)
 		{
-			// This check runs every frame and does not return, so the squadron Idle step and the
-			// victory check below still run in the same frame.
+			// A lost ally ends the frame's checks, so no second end starts with it.
 			if (PlanesToProtect() == 0)
 			{
 				defeatReason = DefeatReason.AllyDestroyed;
 				StartCoroutine(AbortMission());
+				return;
 			}
 		}
 		
@@ -501,6 +503,7 @@ public class PlanesManager : MonoBehaviour
 		{
 			defeatReason = DefeatReason.Killed;
 			StartCoroutine(AbortMission());	
+			return;
 		}
 		
 		for (var i = 0; i < squadron.Length; ++i)

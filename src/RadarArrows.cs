@@ -170,7 +170,7 @@ public class RadarArrows:MonoBehaviour
 					}
 					// Behind-camera points inside the central blindSpot square get no marker,
 					// since their direction is unreliable.
-					if (vec.z > 0 || (vec.z < 0 && (vec.x > 0.5f + blindSpot/2 || vec.x < 0.5f - blindSpot/2) && (vec.y < 0.5f - blindSpot/2 || vec.y > 0.5f + blindSpot/2)))
+					if (vec.z > 0 || (vec.z < 0 && (vec.x > 0.5f + blindSpot/2 || vec.x < 0.5f - blindSpot/2 || vec.y < 0.5f - blindSpot/2 || vec.y > 0.5f + blindSpot/2)))
 					{ //punkt nie znajdzie sie w malej scianie
 						Texture currentArrow = null;
 						if (t.special)

@@ -12,11 +12,12 @@ public class SpeedMeter : MonoBehaviour
     }
 
     public virtual void Start() {
-        // Without an airplane the component removes itself, so Update never runs.
+        // Without an airplane the component removes itself at the end of the frame.
         if (!airplane) Destroy(this);
     }
 
     public virtual void Update() {
+        if (!airplane) return;
         float animation = start + mul * airplane.GetSpeedPercent();
 
         Vector3 v;

@@ -139,9 +139,10 @@ public class SquadronClass
                 }
                 plane[i].BroadcastMessage("SetParty", party);
                 plane[i].SendMessage("SetManager", manager);
-                // DontRequireReceiver is passed as the message argument here, not as the send
-                // option, so the call still needs a receiver.
-                plane[i].SendMessage("SetSpawnHelpers", SendMessageOptions.DontRequireReceiver);
+                // Only the squadron set to call help passes that on; planes without a receiver
+                // ignore it.
+                if(spawnHelpersWhenDie)
+                    plane[i].SendMessage("SetSpawnHelpers", SendMessageOptions.DontRequireReceiver);
 
                 Targetable targetable = plane[i].GetComponent(typeof(Targetable)) as Targetable;
                 targetable.SetParty(party);

@@ -23,9 +23,8 @@ public class TimeToUnlockMissionLabel : MonoBehaviour {
 
 		if (timeToUnlock != null) {
 			timeLeft = timeToUnlock.Subtract(System.DateTime.Now);
-			// Cuts the fractional seconds off the TimeSpan text, so a value like 01:02:03.45 shows
-			// as 01:02:03.
-			text.text = timeLeft.ToString().Split("."[0])[0];
+			// Whole seconds only: 01:02:03.45 shows as 01:02:03, and a day more as 1.01:02:03.
+			text.text = System.TimeSpan.FromSeconds((long)timeLeft.TotalSeconds).ToString();
 			if (timeLeft.TotalSeconds > 0) {
 				on = true;
 				updated = false;

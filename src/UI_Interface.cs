@@ -96,7 +96,7 @@ public class UI_Interface : MonoBehaviour {
 				buttonScript = (UI_Button)pButton.GetComponent ( typeof(UI_Button) );
 				if(buttonScript) {
 						buttonScript.isHit = true;
-						buttonScript.fillSpeed = 1;
+						buttonScript.fillSpeed = cursorActivateTime;
 				}
 				
 				gazeButton = (Button)pButton.GetComponent ( typeof(Button) );
@@ -106,7 +106,7 @@ public class UI_Interface : MonoBehaviour {
 				sliderScript = (UI_Slider)pButton.GetComponent ( typeof(UI_Slider) );
 				if(sliderScript) {
 					sliderScript.isHit = true;
-					sliderScript.fillSpeed = 1;
+					sliderScript.fillSpeed = cursorActivateTime;
 				}
 			}
 		}

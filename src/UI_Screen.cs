@@ -11,8 +11,8 @@ public class UI_Screen : MonoBehaviour {
 	
 	
 	void Start () {
-		// popUpTime is capped at 0.1 s, so the rate below is at least 10 per second.
-		if( popUpTime > 0.1f )
+		// popUpTime is at least 0.1 s, so the rate below is at most 10 per second.
+		if( popUpTime < 0.1f )
 			popUpTime = 0.1f;
 	
 		// 1 / x is slow, so do it once and multiply instead of devide every Update call.

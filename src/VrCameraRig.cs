@@ -89,6 +89,8 @@ public class VrCameraRig : MonoBehaviour
 		{
 			LoadData();
 		}
+		else
+			CalulateEyeOffset();
 		UpdateCameras();
 	}
 	
@@ -121,7 +123,6 @@ public class VrCameraRig : MonoBehaviour
 	
 	public virtual void UpdateCameras()
 	{
-		CalulateEyeOffset();
 		if (pCameraL != null)
 		{
 			// Reset first so moveProjectionMatrix shifts from the default matrix instead of adding
@@ -251,6 +252,7 @@ public class VrCameraRig : MonoBehaviour
 		if (Mathf.Abs(newValue - eyeDistance) > 0.001f)
 		{
 			eyeDistance = newValue;
+			CalulateEyeOffset();
 			UpdateCameras();
 		}
 	}

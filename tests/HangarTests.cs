@@ -63,6 +63,11 @@ namespace Tests
 				play.Do("wait 0.1");
 				Assert.False(mission2.Find("Lock").gameObject.activeSelf);
 				Assert.False(mission2.Find("UnlockTime").GetComponent<Renderer>().enabled);
+
+				MissionManager.missionCompleteTime = DateTime.Now.AddDays(1);
+				MissionManager.instance.UpdateMissions();
+				play.Do("wait 0.1");
+				Assert.StartsWith("1.00:09:5", mission2.Find("UnlockTime").GetComponent<TextMesh>().text);
 			}
 		}
 

@@ -109,8 +109,11 @@ namespace Tests
 				Airplane player = play.Find<Airplane>("Player");
 				Assert.Equal(100, player.HP);
 				Assert.Equal(Host.Find("PlayerStart").transform.position, player.transform.position, new Vector3Near());
-
+				// The second life explodes too.
+				System.Func<int> explosions = () => Object.FindObjectsOfType(typeof(Transform)).Count(t => t.name == "Explosion(Clone)");
+				int before = explosions();
 				play.Find<Airplane>("Player").Hit(1000);
+				Assert.Equal(before + 1, explosions());
 				play.Do("wait 1", "click RespawnButton", "wait 0.5");
 				Assert.NotNull(Host.Find("RevivePopup(Clone)"));
 				Assert.NotNull(Host.Find("MissionFailedScreen(Clone)"));
@@ -172,6 +175,11 @@ namespace Tests
 			using (Play play = new Play("GameMode\tint\t0"))
 			{
 				play.Load("credits_hangar").Do("wait 2");
+				Transform names = Host.Find("Names").transform;
+				Assert.True(names.position.y > -5);
+				Host.Find("Scroller").SetActive(false);
+				Host.Find("Scroller").SetActive(true);
+				Assert.Equal(-6, names.position.y, 3);
 				Assert.Equal(0, play.Find<TextMesh>("LogoText").color.a);
 				Assert.Equal(0, play.Find<Renderer>("Logo").material.color.a);
 				Assert.Equal(1, play.Find<TextMesh>("Line0").color.a, 2);

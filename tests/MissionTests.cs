@@ -32,9 +32,12 @@ namespace Tests
 			{
 				play.Fly2D();
 				Host.Find("Baloon(Clone)").SendMessage("Hit", Play.Shot(2, 500));
+				while (PlanesManager.instance.PlanesToProtect() > 0) Host.Step();
+				play.Find<Airplane>("Player").Hit(1000);
 				play.Do("wait 3");
 				Assert.Contains("screen: Ally down!", play.Log);
 				Assert.Equal(DefeatReason.AllyDestroyed, PlanesManager.instance.defeatReason);
+				Assert.Single(Object.FindObjectsOfType(typeof(DefeatLabel)));
 				Assert.True(Host.Find("DefeatLabel4").activeInHierarchy);
 				Assert.Equal(2, play.Pref("MissionIndex"));
 			}

@@ -199,6 +199,12 @@ namespace Tests
 				Assert.NotEqual(before, messenger.transform.position);
 				SquadronClass helpers = PlanesManager.instance.squadron[3];
 				Assert.Equal(SquadronePhase.Waiting, helpers.state);
+				GameObject plain = Host.Find("Baloon(Clone)");
+				plain.GetComponent<Baloon>().anim = null;
+				plain.SendMessage("Hit", Play.Shot(1, 200));
+				play.Do("wait 0.1");
+				Assert.Contains("screen: Enemy down!", play.Log);
+				Assert.Empty(helpers.plane);
 				messenger.SendMessage("HitByPlayer", Play.Shot(1, 200));
 				play.Do("wait 1");
 				Assert.Contains("screen: Intelligence report recovered", play.Log);

@@ -73,7 +73,9 @@ namespace Tests
 			{
 				play.Load("start").Do("wait 1", "click Button3D", "wait 2");
 				Assert.Equal(1000, Host.Find("Player").transform.position.x);
-				play.LookAt("FovUp").Do("wait 1.1").LookAt("MonoButton").Do("wait 1.1", "look 0 0 0");
+				float offset = play.Find<VrCameraRig>("head").eyeOffset;
+				play.LookAt("OffsetUp").Do("wait 1.1").LookAt("FovUp").Do("wait 1.1").LookAt("MonoButton").Do("wait 1.1", "look 0 0 0");
+				Assert.Equal(offset + 0.05f, play.Find<VrCameraRig>("head").eyeOffset, 4);
 				Assert.Equal(65, play.Find<Camera>("CameraL").fieldOfView);
 				Assert.Equal(play.Find<Camera>("CameraL").transform.localPosition, play.Find<Camera>("CameraR").transform.localPosition);
 				play.LookAt("DoneButton").Do("wait 1.1", "look 0 0 0", "wait 1");
@@ -83,6 +85,7 @@ namespace Tests
 				play.Load("hangar").Do("wait 0.1");
 				Assert.Equal(0, Host.Find("Player").transform.position.x);
 				Assert.Equal(65, play.Find<Camera>("CameraL").fieldOfView);
+				Assert.Equal(offset + 0.05f, play.Find<VrCameraRig>("head").eyeOffset, 4);
 				Assert.Equal(1, PlayerPrefs.GetInt("VR-Camera-Mode"));
 			}
 		}
